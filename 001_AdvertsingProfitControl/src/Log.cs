@@ -1,0 +1,33 @@
+using System;
+using System.Data.Sql;
+using System.Data.SqlClient;
+using AdvertisingProfitControlData;
+using AdvertisingProfitControlData.Model;
+using migCommon;
+using System.Xml.Serialization;
+
+namespace AdvertsingProfitControl
+{
+    /// <summary>
+    /// class for log message
+    /// </summary>
+    public class Log
+    {
+        /// <summary>
+        /// message date
+        /// </summary>
+        public DateTime Date { get; set; }
+        /// <summary>
+        /// message source
+        /// </summary>
+        public string Source { get; set; }
+        /// <summary>
+        /// message
+        /// </summary>
+        public string Message { get; set; }
+        /// <summary>
+        /// message level
+        /// </summary>
+        public Level Level { get; set; }
+    }
+}

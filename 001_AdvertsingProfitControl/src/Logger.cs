@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using AdvertisingProfitControlData;
+using AdvertisingProfitControlData.Model;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace AdvertsingProfitControl
+{
+    /// <summary>
+    /// class for loggining
+    /// </summary>
+    class Logger
+    {
+        /// <summary>
+        /// path to logger folder
+        /// </summary>
+        public static string LogFolderPath = Path.GetPathRoot(Environment.SystemDirectory) + "Users\\" + Environment.UserName + "\\AppData\\Local\\APC\\";
+
+        /// <summary>
+        /// write message to log file
+        /// </summary>
+        /// <param name="date">date and time of message</param>
+        /// <param name="source">message source</param>
+        /// <param name="message">message</param>
+        /// <param name="level">message level</param>
+        /// <returns>writed message</returns>
+        public static Log WriteLog(DateTime date, string source, string message, Level level)
+        {
+            Log log = new Log() {Date = date, Level = level, Message = message, Source = source};
+            if (level == Level.Critical)
+            {
+                // The file name comes from the current clock, not from the entry's Date, so an
+                // entry dated yesterday but written today lands in today's yy-MM-dd file. Append
+                // mode creates the file if it is missing, but the folder must already exist.
+                using (StreamWriter sw = new StreamWriter(LogFolderPath + DateTime.Now.ToString("yy-MM-dd") + ".log", true))
+                {
+                    sw.WriteLine(SerializeLog(log));
+                }
+            }
+            else
+            {
+                using (StreamWriter sw = new StreamWriter(LogFolderPath + "information.log", true))
+                {
+                    sw.WriteLine(SerializeLog(log));
+                }
+            }
+            return log;
+        }
+
+        /// <summary>
+        /// method for serializing message
+        /// </summary>
+        /// <param name="log">message</param>
+        /// <returns>serialized meesage</returns>
+        private static string SerializeLog(Log log)
+        {
+            System.Xml.Serialization.XmlSerializer xmlSerializer =
+                 new System.Xml.Serialization.XmlSerializer(typeof(Log));
+            String XmlizedString = null;
+            using (StringWriter textWriter = new StringWriter())
+            {
+                using (
+                   System.Xml.XmlTextWriter xmlWriter = new System.Xml.XmlTextWriter(textWriter) { Formatting = System.Xml.Formatting.Indented })
+                {
+                    // No XML declaration is written, so each entry is a bare Log element.
+                    xmlWriter.WriteStartElement("Log");
+                    // The "g" format uses the current culture's short date and short time, so
+                    // seconds are dropped.
+                    xmlWriter.WriteElementString("Date", log.Date.ToString("g"));
+                    xmlWriter.WriteElementString("Level", log.Level.ToString());
+                    xmlWriter.WriteElementString("Source", log.Source);
+                    xmlWriter.WriteElementString("Message", log.Message);
+                    // Closing the XML writer ends the open Log element and flushes it; reading the
+                    // text before this would give an incomplete fragment.
+                    xmlWriter.Close();
+                    XmlizedString = textWriter.ToString();
+                }
+            }
+            return XmlizedString;
+        }
+
+        /// <summary>
+        /// method for reading messsages from log file
+        /// </summary>
+        /// <param name="logFilePath">log file path</param>
+        /// <returns>old messages</returns>
+        public List<Log> ReadLogFile(string logFilePath = null)
+        {
+            List<Log> oldLogs = new List<Log>();
+            // Null selects the general file and yields an empty list when it does not exist; a
+            // given path is opened without that check.
+            if (logFilePath == null)
+            {
+                if (!File.Exists(LogFolderPath + "information.log"))
+                {
+                    return oldLogs;
+                }
+                logFilePath = LogFolderPath + "information.log";   
+            }
+            XmlSerializer ser = new XmlSerializer(typeof(List<Log>));
+            FileStream fileStream = new System.IO.FileStream(logFilePath, System.IO.FileMode.Open);
+            System.IO.StreamReader reader = new System.IO.StreamReader(fileStream, Encoding.UTF8);
+            // Document type declarations raise an error instead of being processed.
+            XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
+            XmlReader xmlReader = XmlReader.Create(reader, settings);
+            oldLogs = (List<Log>)ser.Deserialize(xmlReader);
+            fileStream.Close();
+            return oldLogs;
+        }
+    }
+}

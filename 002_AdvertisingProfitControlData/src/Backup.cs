@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+
+namespace AdvertisingProfitControlData
+{
+    public class Backup
+    {
+        /// <summary>
+        /// Built from the system drive root and the current user name, so each Windows user gets a
+        /// separate backup folder.
+        /// </summary>
+        public static readonly string DefaultBackupLocation = Path.GetPathRoot(Environment.SystemDirectory) + "Users\\" + Environment.UserName + "\\AppData\\Local\\APC\\Backups\\";
+        public static readonly string DefaultBackupExtension = "apcdbbak";
+
+        public string ErrorMessage = string.Empty;
+        /// <summary>
+        /// State codes are multiples of 5 so the InfoMessage handler can tell them from other
+        /// server messages and add them together.
+        /// </summary>
+        public const byte PrimaryBackupFailed = 5;
+        public const byte PrimaryBackupVerifyFailed = 10;
+        public const byte OptionalBackupFailed = 15;
+        public const byte OptionalBackupVerifyFailed = 25;
+        public byte State;
+
+        public bool SingleFileBackup(string connectionString, string optionalBackupFilePath = "")
+        {
+            var defaultBackupFilePath = DefaultBackupLocation + DateTime.Now.ToString("yy-MM-dd") + "." + DefaultBackupExtension;
+
+            var builder = new SqlConnectionStringBuilder(connectionString);
+
+            // Brackets are doubled so the catalog name stays a single quoted identifier inside the
+            // dynamic SQL.
+            var databaseName = "[" + builder.InitialCatalog.Replace("]", "]]") + "]";
+            var escapedDefaultBackupFilePath = defaultBackupFilePath.Replace("'", "''");
+
+            try
+            {
+                using (var conn = new SqlConnection(builder.ConnectionString))
+                {
+                    // RAISERROR with severity 9 arrives here as an informational message rather
+                    // than an exception; only states divisible by 5 are added to State, so one run
+                    // can end at, for example, 10 + 15 = 25.
+                    conn.InfoMessage += (s, e) =>
+                    {
+                        if (e.Errors.Count > 0)
+                            State += e.Errors[e.Errors.Count - 1].State % 5 == 0 ? e.Errors[e.Errors.Count - 1].State : (byte)0;
+                    };
+
+                    // The flag tells a failed BACKUP (state 5) apart from a failed RESTORE
+                    // VERIFYONLY after a good backup (state 10).
+                    var chkSql = @"DECLARE @BackupSuccess BIT --1 is true 0 is false
+                        SET @BackupSuccess = 0
+                        BEGIN TRY
+                            BACKUP DATABASE " + databaseName + " TO DISK = N'" + escapedDefaultBackupFilePath + @"' WITH NOFORMAT, NOINIT, SKIP, REWIND, NOUNLOAD, CHECKSUM
+                            SET @BackupSuccess = 1
+                            RESTORE VERIFYONLY FROM DISK = N'" + escapedDefaultBackupFilePath + @"' WITH NOUNLOAD, NOREWIND, CHECKSUM
+                        END TRY
+                        BEGIN CATCH
+	                        IF @BackupSuccess = 0
+		                        BEGIN
+			                        RAISERROR('Backup failed', 9, " + PrimaryBackupFailed + @")
+		                        END
+	                        ELSE
+		                        BEGIN
+			                        RAISERROR('Verify failed', 9, " + PrimaryBackupVerifyFailed + @")
+		                        END
+                        END CATCH";
+
+
+                    using (var cmd = new SqlCommand(chkSql, conn))
+                    {
+                        conn.Open();
+
+                        cmd.ExecuteNonQuery();
+
+                        // Inserts the marker before the first dot, so "24-01-31.apcdbbak" becomes
+                        // "24-01-31 (Verification Failed).apcdbbak"; a dot earlier in the folder
+                        // path would move the insert point.
+                        var primaryBackupFilePathWithFlag = defaultBackupFilePath.Insert(defaultBackupFilePath.IndexOf(".", StringComparison.Ordinal), " (Verification Failed)");
+
+                        // Any flagged file from an earlier run on the same day is removed first,
+                        // so the Move below does not fail because the target exists.
+                        if (File.Exists(primaryBackupFilePathWithFlag))
+                        {
+                            File.Delete(primaryBackupFilePathWithFlag);
+                        }
+                        if (State == PrimaryBackupVerifyFailed)
+                        {
+                            File.Move(defaultBackupFilePath, primaryBackupFilePathWithFlag);
+                        }
+
+                        // With no optional location, only a failed primary backup gives false; a
+                        // failed verify still gives true after the file is renamed.
+                        if (optionalBackupFilePath == string.Empty)
+                            return State != PrimaryBackupFailed;
+
+                        var libraryBackupFilePath = optionalBackupFilePath + DateTime.Now.ToString("yy-MM-dd") + "." + DefaultBackupExtension;
+                        var escapedLibraryBackupFilePath = libraryBackupFilePath.Replace("'", "''");
+
+                        cmd.CommandText = @"DECLARE @BackupSuccess BIT
+                            SET @BackupSuccess = 0
+                            BEGIN TRY
+                                BACKUP DATABASE " + databaseName + " TO DISK = N'" + escapedLibraryBackupFilePath + @"' WITH NOFORMAT, NOINIT, SKIP, REWIND, NOUNLOAD, CHECKSUM
+                                SET @BackupSuccess = 1
+                                RESTORE VERIFYONLY FROM DISK = N'" + escapedLibraryBackupFilePath + @"' WITH NOUNLOAD, NOREWIND, CHECKSUM
+                            END TRY
+                            BEGIN CATCH
+	                            IF @BackupSuccess = 0
+		                            BEGIN
+			                            RAISERROR('Optional backup failed', 9, " + OptionalBackupFailed + @")
+		                            END
+	                            ELSE
+		                            BEGIN
+			                            RAISERROR('Optional backup verify failed', 9, " + OptionalBackupVerifyFailed + @")
+		                            END
+                            END CATCH";
+
+                        cmd.ExecuteNonQuery();
+
+                        var backupFilePathWithFlag = libraryBackupFilePath.Insert(libraryBackupFilePath.IndexOf(".", StringComparison.Ordinal), " (Verification Failed)");
+
+                        // The optional-failure state may sit on top of 0, 5 or 10 from the primary
+                        // run, which gives these three sums.
+                        if (State == OptionalBackupFailed || State == OptionalBackupFailed + 5 || State == OptionalBackupFailed + 10)
+                            return false;
+
+                        if (File.Exists(backupFilePathWithFlag))
+                        {
+                            File.Delete(backupFilePathWithFlag);
+                        }
+                        // The verify-failure state, 25, plus 0, 5 or 10 from the primary run.
+                        if (State == OptionalBackupVerifyFailed || State == OptionalBackupVerifyFailed + 5 || State == OptionalBackupVerifyFailed + 10)
+                        {
+                            File.Move(libraryBackupFilePath, backupFilePathWithFlag);
+
+                        }
+
+                        // The primary result is checked only against exactly 5, so once the
+                        // optional codes have been added this comparison is true.
+                        return State != PrimaryBackupFailed;
+                    }
+                }
+            }
+            catch (SqlException sqlException)
+            {
+                ErrorMessage = sqlException.Message;
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Lists only the default folder; copies written to the optional location are not included.
+        /// </summary>
+        public List<FileInfo> GetSingleFileBackupFilesList()
+        {
+            var dirInfo = new DirectoryInfo(DefaultBackupLocation);
+
+            var files = dirInfo.GetFiles("*." + DefaultBackupExtension);
+
+            return files.ToList();
+        }
+    }
+}
