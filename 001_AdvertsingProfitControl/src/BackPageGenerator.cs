@@ -42,7 +42,7 @@ namespace AdvertsingProfitControl
             // The file name is joined straight onto LogFilePath with no separator, so that path
             // must already end with one. FileMode.Create overwrites the previous Back.pdf every
             // time.
-            using (var filestream = new FileStream(GlobalClasses.LogFilePath + "Back.pdf", FileMode.Create, FileAccess.Write))
+            using (var filestream = new FileStream(Logger.LogFolderPath + "Back.pdf", FileMode.Create, FileAccess.Write))
             {
                 filestream.Write(pdf, 0, pdf.Length);
             }

@@ -696,7 +696,7 @@ namespace AdvertsingProfitControl
                         // A new row is being mirrored. Its name is remembered so that a later
                         // rename of the same row can release this name from _gUsedAdItems.
                         _gLastAdItemEntered = projectionsDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString();
-                        if (tempRow.GetRowAttribute(projectionsDataGridView.Rows[e.RowIndex]) == RowParser.RowAttribute.AdRow || tempRow.GetRowAttribute(projectionsDataGridView.Rows[e.RowIndex]) == RowParser.RowAttribute.MainAdSpecialRow)
+                        if (tempRow.GetRowAttribute(projectionsDataGridView.Rows[e.RowIndex]) == RowParser.RowAttribute.MemberRow || tempRow.GetRowAttribute(projectionsDataGridView.Rows[e.RowIndex]) == RowParser.RowAttribute.AdSpecialRow)
                         {
                             emptyRowArray[0] = projectionsDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString();
                             actualSalesDataGridView.Rows.Add(emptyRowArray);
@@ -803,7 +803,7 @@ namespace AdvertsingProfitControl
                     else
                     {
                         _gLastAdItemEntered = actualSalesDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString();
-                        if (tempRow.GetRowAttribute(actualSalesDataGridView.Rows[e.RowIndex]) == RowParser.RowAttribute.AdRow || tempRow.GetRowAttribute(actualSalesDataGridView.Rows[e.RowIndex]) == RowParser.RowAttribute.MainAdSpecialRow)
+                        if (tempRow.GetRowAttribute(actualSalesDataGridView.Rows[e.RowIndex]) == RowParser.RowAttribute.MemberRow || tempRow.GetRowAttribute(actualSalesDataGridView.Rows[e.RowIndex]) == RowParser.RowAttribute.AdSpecialRow)
                         {
                             emptyRowArray[0] = actualSalesDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString();
                             projectionsDataGridView.Rows.Add(emptyRowArray);
@@ -973,7 +973,7 @@ namespace AdvertsingProfitControl
         {
             RowParser rowParser = new RowParser();
             
-            if (rowParser.GetRowAttribute(dataGridView.Rows[startingIndex]) != RowParser.RowAttribute.MainAdSpecialRow)
+            if (rowParser.GetRowAttribute(dataGridView.Rows[startingIndex]) != RowParser.RowAttribute.AdSpecialRow)
             {
                 _gAdSpecialIndex = startingIndex;
                 dataGridView.Rows[startingIndex].DefaultCellStyle.BackColor = Color.Silver;
@@ -986,12 +986,12 @@ namespace AdvertsingProfitControl
                 {
                     RowParser.RowAttribute currentAttribute = rowParser.GetRowAttribute(dataGridView.Rows[i]);                    
                     // Ad Header
-                    if (currentAttribute == RowParser.RowAttribute.AdHeader)
+                    if (currentAttribute == RowParser.RowAttribute.HeaderRow)
                     {
                         _gLastRowHeaderIndex = i;
                         currentAttribute = rowParser.GetRowAttribute(dataGridView.Rows[i + 1]);
 
-                        if (currentAttribute != RowParser.RowAttribute.AdHeader)
+                        if (currentAttribute != RowParser.RowAttribute.HeaderRow)
                         {
                             dataGridView.Rows[i].DefaultCellStyle.BackColor = Color.White;
                         }
@@ -999,49 +999,49 @@ namespace AdvertsingProfitControl
                         if (i > 0)
                         {                            
                             currentAttribute = rowParser.GetRowAttribute(dataGridView.Rows[i - 1]);
-                            if (currentAttribute == RowParser.RowAttribute.AdHeader || (currentAttribute == RowParser.RowAttribute.AdRow && i - 1 == 0))
+                            if (currentAttribute == RowParser.RowAttribute.HeaderRow || (currentAttribute == RowParser.RowAttribute.MemberRow && i - 1 == 0))
                             {
                                 dataGridView.Rows[i - 1].DefaultCellStyle.BackColor = Color.White;
                             }
                             else
                             {
-                                if (currentAttribute == RowParser.RowAttribute.AdHeader && dataGridView.Rows[i - 1].DefaultCellStyle.BackColor == Color.LightGray)
+                                if (currentAttribute == RowParser.RowAttribute.HeaderRow && dataGridView.Rows[i - 1].DefaultCellStyle.BackColor == Color.LightGray)
                                 {
                                     dataGridView.Rows[i - 1].DefaultCellStyle.BackColor = Color.White;
                                     dataGridView.Rows[i].DefaultCellStyle.BackColor = Color.LightGray;
                                 }
-                                else { if (currentAttribute == RowParser.RowAttribute.EmptyRow) { PaintRowGroups(dataGridView); } }
+                                else { if (currentAttribute == RowParser.RowAttribute.IncompleteRow) { PaintRowGroups(dataGridView); } }
                             }
                         }
                     }
                     // Ad Row
-                    else if (currentAttribute == RowParser.RowAttribute.AdRow)
+                    else if (currentAttribute == RowParser.RowAttribute.MemberRow)
                     {
                         if (i > 0)
                         {
                             currentAttribute = rowParser.GetRowAttribute(dataGridView.Rows[i - 1]);
-                            if (currentAttribute == RowParser.RowAttribute.AdRow && i - 1 == 0)
+                            if (currentAttribute == RowParser.RowAttribute.MemberRow && i - 1 == 0)
                             {
                                 dataGridView.Rows[i - 1].DefaultCellStyle.BackColor = Color.White;
                                 dataGridView.Rows[i].DefaultCellStyle.BackColor = Color.White;
                             }
                             else
                             {
-                                if (currentAttribute == RowParser.RowAttribute.AdRow && dataGridView.Rows[i - 1].DefaultCellStyle.BackColor == Color.LightBlue)
+                                if (currentAttribute == RowParser.RowAttribute.MemberRow && dataGridView.Rows[i - 1].DefaultCellStyle.BackColor == Color.LightBlue)
                                 {
                                     dataGridView.Rows[i].DefaultCellStyle.BackColor = Color.LightBlue;
                                 }
                                 else
                                 {
-                                    if (currentAttribute == RowParser.RowAttribute.AdRow || currentAttribute == RowParser.RowAttribute.MainAdSpecialRow) { dataGridView.Rows[i].DefaultCellStyle.BackColor = Color.White; }
+                                    if (currentAttribute == RowParser.RowAttribute.MemberRow || currentAttribute == RowParser.RowAttribute.AdSpecialRow) { dataGridView.Rows[i].DefaultCellStyle.BackColor = Color.White; }
                                     else
                                     {
-                                        if (currentAttribute == RowParser.RowAttribute.AdHeader)
+                                        if (currentAttribute == RowParser.RowAttribute.HeaderRow)
                                         {
                                             dataGridView.Rows[i - 1].DefaultCellStyle.BackColor = Color.LightGray;
                                             dataGridView.Rows[i].DefaultCellStyle.BackColor = Color.LightBlue;
                                         }
-                                        else { if (currentAttribute == RowParser.RowAttribute.EmptyRow) { PaintRowGroups(dataGridView); } }
+                                        else { if (currentAttribute == RowParser.RowAttribute.IncompleteRow) { PaintRowGroups(dataGridView); } }
                                     }
                                 }
                             }
@@ -1069,7 +1069,7 @@ namespace AdvertsingProfitControl
             {
                 RowParser.RowAttribute currentAttribute = rowParser.GetRowAttribute(currentRow);
                 // First row with header
-                if (count != 0 && currentAttribute == RowParser.RowAttribute.AdRow && currentRow.IsNewRow == false && currentAttribute != RowParser.RowAttribute.EmptyRow)
+                if (count != 0 && currentAttribute == RowParser.RowAttribute.MemberRow && currentRow.IsNewRow == false && currentAttribute != RowParser.RowAttribute.IncompleteRow)
                 {
                     dataGridView.Rows[count].DefaultCellStyle.BackColor = Color.White;
 
@@ -1077,7 +1077,7 @@ namespace AdvertsingProfitControl
                     // separated from their header by blank rows still join its group.
                     if (count - (1 + growingDistance) > 0)
                     {
-                        if (rowParser.GetRowAttribute(dataGridView.Rows[count - (1 + growingDistance)]) == RowParser.RowAttribute.AdHeader)
+                        if (rowParser.GetRowAttribute(dataGridView.Rows[count - (1 + growingDistance)]) == RowParser.RowAttribute.HeaderRow)
                         {
                             currentRow.DefaultCellStyle.BackColor = Color.LightBlue;
                             dataGridView.Rows[adHeaderIndex].DefaultCellStyle.BackColor = Color.LightGray;
@@ -1102,14 +1102,14 @@ namespace AdvertsingProfitControl
                 else
                 {
                     // When empty row after header
-                    if (currentAttribute == RowParser.RowAttribute.AdHeader && rowParser.GetRowAttribute(dataGridView.Rows[count + 1]) == RowParser.RowAttribute.AdHeader)
+                    if (currentAttribute == RowParser.RowAttribute.HeaderRow && rowParser.GetRowAttribute(dataGridView.Rows[count + 1]) == RowParser.RowAttribute.HeaderRow)
                     {
                         dataGridView.Rows[count].DefaultCellStyle.BackColor = Color.White;
                     }
                     else
                     {
                         // When first row
-                        if (currentAttribute == RowParser.RowAttribute.AdHeader && rowParser.GetRowAttribute(dataGridView.Rows[count + 1]) == RowParser.RowAttribute.AdRow && count == 0)
+                        if (currentAttribute == RowParser.RowAttribute.HeaderRow && rowParser.GetRowAttribute(dataGridView.Rows[count + 1]) == RowParser.RowAttribute.MemberRow && count == 0)
                         {
                             adHeaderIndex = 0;
                             dataGridView.Rows[0].DefaultCellStyle.BackColor = Color.LightGray;
@@ -1119,7 +1119,7 @@ namespace AdvertsingProfitControl
                         else
                         {
                             // When a row then empty then row
-                            if (currentAttribute == RowParser.RowAttribute.AdHeader)
+                            if (currentAttribute == RowParser.RowAttribute.HeaderRow)
                             {
                                 growingDistance = 0;
                                 adHeaderIndex = count;
@@ -1127,7 +1127,7 @@ namespace AdvertsingProfitControl
                             }
                             else
                             {
-                                if (count == 0 && currentAttribute == RowParser.RowAttribute.AdRow)
+                                if (count == 0 && currentAttribute == RowParser.RowAttribute.MemberRow)
                                 {
                                     dataGridView.Rows[count].DefaultCellStyle.BackColor = Color.White;
                                 }
@@ -1136,7 +1136,7 @@ namespace AdvertsingProfitControl
                     }
                 }
 
-                if (currentAttribute == RowParser.RowAttribute.EmptyRow)
+                if (currentAttribute == RowParser.RowAttribute.IncompleteRow)
                 {
                     growingDistance++;
                     dataGridView.Rows[count].DefaultCellStyle.BackColor = Color.White;

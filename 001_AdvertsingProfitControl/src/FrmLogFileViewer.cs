@@ -77,7 +77,7 @@ namespace AdvertsingProfitControl
         /// </summary>
         private void RefreshLogFileListing()
         {
-            var fileListing = Directory.GetFiles(GlobalClasses.LogFilePath);
+            var fileListing = Directory.GetFiles(Logger.LogFolderPath);
             fileListTreeView.Nodes.Clear();
 
             foreach (var s in fileListing)

@@ -45,7 +45,7 @@ namespace AdvertsingProfitControl
 
             // FileMode.Create overwrites any earlier Front.pdf in the same folder, so only the
             // most recent cover page is kept.
-            using (var stream = new FileStream(GlobalClasses.LogFilePath + @"Front.pdf", FileMode.Create, FileAccess.Write))
+            using (var stream = new FileStream(Logger.LogFolderPath + @"Front.pdf", FileMode.Create, FileAccess.Write))
             {
                 stream.Write(pdf, 0, pdf.Length);
             }

@@ -3,7 +3,6 @@ using System.Data.Sql;
 using System.Data.SqlClient;
 using AdvertisingProfitControlData;
 using AdvertisingProfitControlData.Model;
-using migCommon;
 using System.Xml.Serialization;
 
 namespace AdvertsingProfitControl

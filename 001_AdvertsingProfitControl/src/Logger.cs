@@ -19,7 +19,7 @@ namespace AdvertsingProfitControl
         /// <summary>
         /// path to logger folder
         /// </summary>
-        public static string LogFolderPath = Path.GetPathRoot(Environment.SystemDirectory) + "Users\\" + Environment.UserName + "\\AppData\\Local\\APC\\";
+        public static string LogFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\APC\\";
 
         /// <summary>
         /// write message to log file

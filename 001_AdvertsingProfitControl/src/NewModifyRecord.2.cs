@@ -378,7 +378,7 @@ namespace AdvertsingProfitControl
 				{
 					var rp = new RowParser();
 					// not an ad special row so... sorry no changing this row
-					if (rp.GetRowAttribute(viewBeingEdited.Rows[e.RowIndex]) != RowParser.RowAttribute.ADT)
+					if (rp.GetRowAttribute(viewBeingEdited.Rows[e.RowIndex]) != RowParser.RowAttribute.AdSpecialRow)
 					{
 						MessageBox.Show(
 								"The Ad Special row's column one (1) cannot be changed. You must delete this row by clicking on the header cell and pressing 'Delete'.",
@@ -458,7 +458,7 @@ namespace AdvertsingProfitControl
 							var rp = new RowParser();
 							// Only a row that GetRowAttribute classes as ADT is turned into the
 							// special row. Any other value just marks the row dirty.
-							if (rp.GetRowAttribute(viewBeingEdited.Rows[e.RowIndex]) != RowParser.RowAttribute.ADT)
+							if (rp.GetRowAttribute(viewBeingEdited.Rows[e.RowIndex]) != RowParser.RowAttribute.AdSpecialRow)
 							{
 								//Mark the current row as dirty
 								viewBeingEdited.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.PendingEdit;

@@ -168,7 +168,7 @@ namespace AdvertsingProfitControl
                 if (e.RowIndex == _adSpecialIndex)
                 {
                     var rowParser = new RowParser();
-                    if (rowParser.GetRowAttribute(grid.Rows[e.RowIndex]) != RowParser.RowAttribute.AdSpecial)
+                    if (rowParser.GetRowAttribute(grid.Rows[e.RowIndex]) != RowParser.RowAttribute.AdSpecialRow)
                     {
                         MessageBox.Show("The Ad Special row's column one (1) cannot be changed. You must delete this row by clicking on the header cell and pressing 'Delete'.", "Invalid Operation on Ad Special Row", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = _beginningCellValue;
@@ -238,7 +238,7 @@ namespace AdvertsingProfitControl
                             var rowParser = new RowParser();
                             // An ordinary ad item only marks the row pending. A value that
                             // RowParser reads as AdSpecial turns this row into the Ad Special row.
-                            if (rowParser.GetRowAttribute(grid.Rows[e.RowIndex]) != RowParser.RowAttribute.AdSpecial)
+                            if (rowParser.GetRowAttribute(grid.Rows[e.RowIndex]) != RowParser.RowAttribute.AdSpecialRow)
                             {
                                 grid.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.PendingEdit;
                                 _isFormDirty = true;

@@ -11,23 +11,38 @@ namespace AdvertsingProfitControl
 {
     public partial class NewModifyRecord : Form
     {
-        #region Private Data Members
+        #region Column Positions
 
-        private List<string> _adItemCollection;
-        private readonly AutoCompleteStringCollection _adSpecialList;
-        private readonly AutoCompleteStringCollection _supplierCollection;
-        private readonly List<string>[] _usedAdItems;
-        private DateTime _currentActiveDate;
-        private bool _isFormDirty;
-        private bool _isModifyingRecord;
-        private string _beginningCellValue;
-        private int _adSpecialIndex;
+        /// <summary>
+        /// Cell positions in the Projections and Actual Sales grids that ConstructApcDataGridViews
+        /// builds: ID, AdItem, Sold, SalePrice, TotalSales, Cost, ProfitReturn, TotalProfitReturn,
+        /// then the check boxes IsHeader, IsMember and IsDirty.
+        /// </summary>
+        private enum ProjectionsColumns
+        {
+            Product = 1,
+            Quantity = 2,
+            Dollars = 3,
+            Exceptions = 5,
+            Taxable = 8
+        }
 
-        #endregion
+        private enum ActualSalesColumns
+        {
+            Quantity = 2,
+            Dollars = 3,
+            Exceptions = 5
+        }
 
-        #region Overrides
-
-        public sealed override string Text { get; set; }
+        /// <summary>
+        /// Cell positions in the Inventory grid: ID, AdItem, BeginningInventory, Received, Total,
+        /// EndingInventory, then the check boxes IsHeader, IsMember and IsDirty.
+        /// </summary>
+        private enum InventoryColumns
+        {
+            Product = 1,
+            IsFreeTransfer = 6
+        }
 
         #endregion
 

@@ -8,10 +8,7 @@ using System.Windows.Forms;
 using System.Web.UI.WebControls;
 using AdvertisingProfitControlData;
 using DataTableParsingEngine;
-using ExceptionCustomMessageBox;
 using Spire.Pdf;
-using Spire.Pdf.Graphics;
-using DataTruncationCheck;
 
 namespace AdvertsingProfitControl
 {

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using AdvertisingProfitControlData;
+using AdvertisingProfitControlData.Model;
 using Spire.Pdf;
 
 namespace AdvertsingProfitControl
@@ -49,9 +50,9 @@ namespace AdvertsingProfitControl
                 PdfDocument[] pdf = { new PdfDocument(), new PdfDocument() };
 
                 //Load pdf documents
-                pdf[0].LoadFromFile(GlobalClasses.LogFilePath + "Front.pdf");
+                pdf[0].LoadFromFile(Logger.LogFolderPath + "Front.pdf");
 
-                pdf[1].LoadFromFile(GlobalClasses.LogFilePath + "Back.pdf");
+                pdf[1].LoadFromFile(Logger.LogFolderPath + "Back.pdf");
 
                 //Insert document pages
                 pdf[0].AppendPage(pdf[1]);
@@ -66,10 +67,10 @@ namespace AdvertsingProfitControl
                 pdf[1].Close();
 
                 //Delete the temporary documents
-                File.Delete(GlobalClasses.LogFilePath + "Front.pdf");
+                File.Delete(Logger.LogFolderPath + "Front.pdf");
                 // Front.pdf and Back.pdf are fixed names in the log folder, so each run reuses and
                 // then removes the same intermediate files.
-                File.Delete(GlobalClasses.LogFilePath + "Back.pdf");
+                File.Delete(Logger.LogFolderPath + "Back.pdf");
 
                 //Select the generated file in Explorer.
                 String argument = "/select, \"" + targetPath + "\"";

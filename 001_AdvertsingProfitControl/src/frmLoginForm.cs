@@ -39,16 +39,24 @@ namespace AdvertsingProfitControl
             if (!Directory.Exists(Backup.DefaultBackupLocation))
             {
                 Directory.CreateDirectory(Backup.DefaultBackupLocation);
-                var security = Directory.GetAccessControl(Backup.DefaultBackupLocation);
-                var sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
-                security.AddAccessRule(new FileSystemAccessRule(sid,
-                    FileSystemRights.ReadData | FileSystemRights.WriteData | FileSystemRights.AppendData |
-                    FileSystemRights.ReadExtendedAttributes | FileSystemRights.WriteExtendedAttributes |
-                    FileSystemRights.ExecuteFile | FileSystemRights.ReadAttributes | FileSystemRights.WriteAttributes |
-                    FileSystemRights.Delete | FileSystemRights.ReadPermissions | FileSystemRights.Synchronize,
-                    InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.None,
-                    AccessControlType.Allow));
-                Directory.SetAccessControl(Backup.DefaultBackupLocation, security);
+                // Mono has no access control lists for folders; the folder then keeps its
+                // default permissions.
+                try
+                {
+                    var security = Directory.GetAccessControl(Backup.DefaultBackupLocation);
+                    var sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                    security.AddAccessRule(new FileSystemAccessRule(sid,
+                        FileSystemRights.ReadData | FileSystemRights.WriteData | FileSystemRights.AppendData |
+                        FileSystemRights.ReadExtendedAttributes | FileSystemRights.WriteExtendedAttributes |
+                        FileSystemRights.ExecuteFile | FileSystemRights.ReadAttributes | FileSystemRights.WriteAttributes |
+                        FileSystemRights.Delete | FileSystemRights.ReadPermissions | FileSystemRights.Synchronize,
+                        InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.None,
+                        AccessControlType.Allow));
+                    Directory.SetAccessControl(Backup.DefaultBackupLocation, security);
+                }
+                catch (PlatformNotSupportedException)
+                {
+                }
             }
 
             // On a 64-bit OS the 64-bit registry view is opened, so a 32-bit process still reads

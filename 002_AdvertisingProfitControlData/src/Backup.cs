@@ -9,10 +9,10 @@ namespace AdvertisingProfitControlData
     public class Backup
     {
         /// <summary>
-        /// Built from the system drive root and the current user name, so each Windows user gets a
+        /// Built from the current user's local application data folder, so each user gets a
         /// separate backup folder.
         /// </summary>
-        public static readonly string DefaultBackupLocation = Path.GetPathRoot(Environment.SystemDirectory) + "Users\\" + Environment.UserName + "\\AppData\\Local\\APC\\Backups\\";
+        public static readonly string DefaultBackupLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\APC\\Backups\\";
         public static readonly string DefaultBackupExtension = "apcdbbak";
 
         public string ErrorMessage = string.Empty;

@@ -12,7 +12,7 @@ namespace DataTableParsingEngine
         /// bracket style into a single level of "(" ")", and rewrites the text after a number as
         /// unit text. preserveAcronyms is not used in this method.
         /// </summary>
-        public static string FormatAdItemText(string adItemText, bool preserveAcronyms = false)
+        public static string FormatAdItemText(this string adItemText, bool preserveAcronyms = false)
         {
             adItemText = adItemText.Trim();
             var resultText = "";
@@ -274,7 +274,7 @@ namespace DataTableParsingEngine
         /// Reads text such as "2 bins" into a count and a display string; true only when a number
         /// parses and the letters form "bin" or "bins" ignoring case.
         /// </summary>
-        public static bool TryParseBinCount(string inputText, out double binCount, out string binCountString)
+        public static bool TryParseBinCount(this string inputText, out double binCount, out string binCountString)
         {
             if (inputText.Length == 0)
             {

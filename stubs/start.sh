@@ -1,0 +1,11 @@
+#!/usr/bin/env bash
+# The README's start command: builds the program and runs it under Mono (on a virtual display when
+# there is none), with the Explorer stand-in on the PATH.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+dotnet build 001_AdvertsingProfitControl/AdvertsingProfitControl.csproj >/dev/null
+export MONO_IOMAP=all
+export PATH="$PWD/stubs/explorer:$PATH"
+run=(mono 001_AdvertsingProfitControl/bin/Debug/net48/AdvertsingProfitControl.exe)
+if [ -z "${DISPLAY:-}" ]; then run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}"); fi
+"${run[@]}"
