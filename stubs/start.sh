@@ -1,9 +1,12 @@
 #!/usr/bin/env bash
-# The README's start command: builds the program and runs it under Mono (on a virtual display when
-# there is none), with the Explorer stand-in on the PATH.
+# The README's start command: builds the program and the SQL Server stand-in, starts the stand-ins
+# (stubs/standins.sh), and runs the program under Mono (on a virtual display when there is none),
+# with the Explorer stand-in on the PATH.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build 001_AdvertsingProfitControl/AdvertsingProfitControl.csproj >/dev/null
+dotnet build stubs/SqlServer/SqlServer.csproj >/dev/null
+source stubs/standins.sh
 export MONO_IOMAP=all
 export PATH="$PWD/stubs/explorer:$PATH"
 run=(mono 001_AdvertsingProfitControl/bin/Debug/net48/AdvertsingProfitControl.exe)

@@ -1,5 +1,6 @@
+using System.Linq;
 using System.Windows.Forms;
-using AdvertsingProfitControl;
+using AdvertisingProfitControlData;
 using AdvertsingProfitControl.Properties;
 using Xunit;
 
@@ -17,6 +18,39 @@ namespace AdvertsingProfitControl.Tests
                 Assert.Equal(Settings.Default.DefaultServer, serverName.Text);
                 Assert.NotNull(form.Icon);
                 Assert.NotNull(form.MainMenuStrip);
+            }
+        }
+
+        [Fact]
+        public void ConnectCreatesTheDatabase()
+        {
+            using (var form = new FrmLoginForm())
+            {
+                form.Controls["serverNameComboBox"].Text = "localhost";
+                Ui.Call(form, "AttemptConnection");
+
+                Assert.True(form.ConnectionSuccessful);
+                Assert.Equal("Connection successful! Preparing main form...", Ui.Field<Label>(form, "informationLabel").Text);
+                Assert.Equal("localhost", Settings.Default.DefaultServer);
+                using (var context = new AdvertisingProfitControlDbContext())
+                {
+                    Assert.True(context.Database.Exists());
+                    Assert.Equal(0, context.WeekEndingDates.Count());
+                }
+            }
+        }
+
+        [Fact]
+        public void ConnectToAServerThatDoesNotAnswerFails()
+        {
+            using (var form = new FrmLoginForm())
+            {
+                form.Controls["serverNameComboBox"].Text = "localhost,1";
+                var windows = Ui.Answer(() => Ui.Call(form, "AttemptConnection"));
+
+                Assert.Equal(new[] { "Connection Failed" }, windows);
+                Assert.False(form.ConnectionSuccessful);
+                Assert.Equal("Failed to connect to a database.", Ui.Field<Label>(form, "informationLabel").Text);
             }
         }
     }
