@@ -336,7 +336,7 @@ public partial class Engine : IDisposable
                 AddConstraints(alterTable);
                 break;
             case DbccStatement dbcc:
-                Dbcc(dbcc, null);
+                DbccResults(dbcc);
                 break;
             case InsertStatement insert when insert.InsertSpecification.InsertSource is ExecuteInsertSource source:
                 InsertExecute(insert, source);

@@ -199,18 +199,152 @@ public partial class Engine
         tokens.Done(TokenWriter.DoneMore, 0xAF, 0, inProcedure ? (byte)0xFF : (byte)0xFD);
     }
 
-    /// <summary>Views of the catalog that the integrity check joins; filled in by DBCC support.</summary>
+    /// <summary>The catalog views that the integrity check joins, over SQLite's own schema table.</summary>
     private void CreateCatalogViews()
     {
+        Exec("CREATE TEMP VIEW sys_indexes AS SELECT rowid AS object_id, 1 AS index_id, 'PK_dbo.' || name AS name, 'CLUSTERED' AS type_desc FROM main.sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite%';" +
+             "CREATE TEMP VIEW sys_allocation_units AS SELECT rowid AS allocation_unit_id, 1 AS type, 'IN_ROW_DATA' AS type_desc, rowid AS container_id FROM main.sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite%';");
+        connection.CreateFunction("object_id", (string name) => ObjectId(name));
     }
 
-    private void Dbcc(DbccStatement dbcc, string target)
+    private long? ObjectId(string name)
     {
-        throw new SqlError(2526, 1, 16, "Incorrect DBCC statement. Check the documentation for the correct DBCC syntax and options.");
+        if (name == null) return null;
+        var parts = name.Split('.');
+        var objectName = parts.Last().Trim('[', ']');
+        var schema = objectName.StartsWith("#") ? "temp" : "main";
+        using var command = connection.CreateCommand();
+        command.CommandText = "SELECT rowid FROM " + schema + ".sqlite_master WHERE name = @name COLLATE NOCASE AND type IN ('table', 'view')";
+        command.Parameters.AddWithValue("@name", objectName);
+        return command.ExecuteScalar() as long?;
     }
 
+    private static readonly string[] CheckColumns =
+    {
+        "Error", "Level", "State", "MessageText", "RepairLevel", "Status", "DbId", "DbFragId", "ObjectID", "IndexId", "PartitionId",
+        "AllocUnitId", "RidDbId", "RidPruId", "File", "Page", "Slot", "RefDbID", "RefPruId", "RefFile", "RefPage", "RefSlot", "Allocation"
+    };
+
+    /// <summary>
+    /// DBCC CHECKDB gives a row per table (error 2593, with its row and page counts), a row per
+    /// problem that SQLite's integrity check finds (with the repair it needs), and the summary
+    /// (error 8989). DBCC CHECKTABLE with a repair option rebuilds the table's indexes.
+    /// </summary>
+    private List<Dictionary<string, object>> Dbcc(DbccStatement dbcc)
+    {
+        var target = dbcc.Literals.Count > 0 ? Convert.ToString(Eval(dbcc.Literals[0].Value)) : database;
+        Log.Write("  DBCC " + dbcc.Command + " (" + target + ")");
+        if (dbcc.Command == DbccCommand.CheckTable)
+        {
+            Exec("REINDEX " + Translator.Quote(target));
+            tokens.Error(2536, 1, 0, "DBCC results for '" + target + "'.");
+            return null;
+        }
+        if (dbcc.Command != DbccCommand.CheckDB)
+            throw new SqlError(2526, 1, 16, "Incorrect DBCC statement. Check the documentation for the correct DBCC syntax and options.");
+        if (!string.Equals(target, database, StringComparison.OrdinalIgnoreCase))
+            throw new SqlError(2520, 1, 16, "Could not find database '" + target + "'. The database either does not exist, or was dropped before a statement tried to use it.");
+
+        var tables = new List<(long id, string name)>();
+        var indexes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        using (var command = connection.CreateCommand())
+        {
+            command.CommandText = "SELECT rowid, name, type, tbl_name FROM main.sqlite_master WHERE type IN ('table', 'index') AND name NOT LIKE 'sqlite%' ORDER BY rowid";
+            using var reader = command.ExecuteReader();
+            while (reader.Read())
+            {
+                if (reader.GetString(2) == "table") tables.Add((reader.GetInt64(0), reader.GetString(1)));
+                else indexes[reader.GetString(1)] = reader.GetString(3);
+            }
+        }
+        var rows = new List<Dictionary<string, object>>();
+        Dictionary<string, object> Row(int error, string message, string repair, long objectId)
+        {
+            var row = CheckColumns.ToDictionary(c => c, c => (object)0L, StringComparer.OrdinalIgnoreCase);
+            row["Error"] = (long)error;
+            row["Level"] = 10L;
+            row["State"] = 1L;
+            row["MessageText"] = message;
+            row["RepairLevel"] = repair;
+            row["DbId"] = (long)(server.Databases().FindIndex(d => string.Equals(d, database, StringComparison.OrdinalIgnoreCase)) + 1);
+            row["ObjectID"] = objectId;
+            row["IndexId"] = 1L;
+            row["AllocUnitId"] = objectId;
+            return row;
+        }
+
+        int allocationErrors = 0, consistencyErrors = 0;
+        using (var command = connection.CreateCommand())
+        {
+            command.CommandText = "PRAGMA main.integrity_check";
+            using var reader = command.ExecuteReader();
+            while (reader.Read())
+            {
+                var problem = reader.GetString(0);
+                if (problem == "ok") break;
+                var index = indexes.Keys.FirstOrDefault(i => problem.Contains(i));
+                var table = index != null ? indexes[index] : tables.Select(t => t.name).FirstOrDefault(t => problem.Contains(t));
+                var objectId = tables.FirstOrDefault(t => t.name == table).id;
+                if (table == null) allocationErrors++;
+                else consistencyErrors++;
+                rows.Add(Row(index != null ? 8952 : 8951, problem, index != null ? "repair_rebuild" : "repair_allow_data_loss", objectId));
+            }
+        }
+        long pageSize = Convert.ToInt64(Scalar("PRAGMA page_size"));
+        foreach (var (id, name) in tables)
+        {
+            var count = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM main." + Translator.Quote(name)));
+            long pages;
+            try
+            {
+                pages = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM dbstat WHERE name = '" + name.Replace("'", "''") + "'"));
+            }
+            catch (SqlError)
+            {
+                pages = Math.Max(1, count * 64 / pageSize);
+            }
+            rows.Add(Row(2593, "There are " + count + " rows in " + pages + " pages for object \"" + name + "\".", null, id));
+        }
+        rows.Add(Row(8989, "CHECKDB found " + allocationErrors + " allocation errors and " + consistencyErrors + " consistency errors in database '" + database + "'.", null, 0));
+        return rows;
+    }
+
+    private void DbccResults(DbccStatement dbcc)
+    {
+        var rows = Dbcc(dbcc);
+        if (rows == null)
+        {
+            tokens.Done(TokenWriter.DoneMore, 0, 0, inProcedure ? (byte)0xFF : (byte)0xFD);
+            return;
+        }
+        var columns = CheckColumns.Select(c => (c, c == "MessageText" || c == "RepairLevel" ? new SqlType(SqlKind.String) : new SqlType(SqlKind.BigInt))).ToList();
+        tokens.Columns(columns);
+        foreach (var row in rows) tokens.Row(columns, CheckColumns.Select(c => row[c]).ToArray());
+        tokens.Done(TokenWriter.DoneMore | TokenWriter.DoneCount, 0, rows.Count, inProcedure ? (byte)0xFF : (byte)0xFD);
+    }
+
+    /// <summary>INSERT INTO table (columns) EXEC ('DBCC ...'): the DBCC rows go into the table.</summary>
     private void InsertExecute(InsertStatement insert, ExecuteInsertSource source)
     {
-        throw new SqlError(50000, 1, 16, "INSERT ... EXEC is not supported.");
+        if (!(source.Execute.ExecutableEntity is ExecutableStringList strings))
+            throw new SqlError(50000, 1, 16, "INSERT ... EXEC of a procedure is not supported.");
+        var text = string.Concat(strings.Strings.Select(s => Convert.ToString(Eval(s))));
+        var script = (TSqlScript)new TSql160Parser(true).Parse(new StringReader(text), out var errors);
+        var dbcc = errors.Count == 0 ? script.Batches.SelectMany(b => b.Statements).OfType<DbccStatement>().FirstOrDefault() : null;
+        if (dbcc == null) throw new SqlError(50000, 1, 16, "INSERT ... EXEC supports DBCC only.");
+        var rows = Dbcc(dbcc) ?? new List<Dictionary<string, object>>();
+        var table = Translator.Translate(insert.InsertSpecification.Target);
+        var columns = insert.InsertSpecification.Columns.Select(c => c.MultiPartIdentifier.Identifiers.Last().Value).ToList();
+        foreach (var row in rows)
+        {
+            using var command = connection.CreateCommand();
+            command.CommandText = "INSERT INTO " + table + " (" + string.Join(", ", columns.Select(Translator.Quote)) + ") VALUES (" +
+                                  string.Join(", ", columns.Select((c, i) => "@v" + i)) + ")";
+            for (var i = 0; i < columns.Count; i++)
+                command.Parameters.AddWithValue("@v" + i, row.TryGetValue(columns[i], out var value) && value != null ? value : DBNull.Value);
+            command.ExecuteNonQuery();
+        }
+        Log.Write("  inserted " + rows.Count + " DBCC rows into " + table);
+        tokens.Done(TokenWriter.DoneMore | TokenWriter.DoneCount, 0xC3, rows.Count, inProcedure ? (byte)0xFF : (byte)0xFD);
     }
 }
