@@ -198,7 +198,7 @@ namespace AdvertsingProfitControl
                     }
                     else if (error == (int)DatabaseObjectType.DbCcResult)//result message
                     {
-                        DatabaseDbCcResult databaseObject = ParseDbCcResultMessage(row[4].ToString());
+                        DatabaseDbCcResult databaseObject = ParseDbCcResultMessage(row[4].ToString(), connectionString);
                         _databaseDbCcResults.Add(databaseObject);
                     }
                     else if (error == (int)DatabaseObjectType.Table)
@@ -295,11 +295,11 @@ namespace AdvertsingProfitControl
         /// with single quotes stripped and the last character dropped. An empty message gives zero
         /// counts and id 0.
         /// </summary>
-        private static DatabaseDbCcResult ParseDbCcResultMessage(string message)
+        private static DatabaseDbCcResult ParseDbCcResultMessage(string message, string connectionString)
         {
             // The connection is never opened. Only its Database value, taken from the connection
-            // string, is compared with the parsed name.
-            var connection = new SqlConnection(Properties.Settings.Default.ConnectionString);
+            // string that the check ran on, is compared with the parsed name.
+            var connection = new SqlConnection(connectionString);
             if (message == string.Empty)
                 return new DatabaseDbCcResult();
 

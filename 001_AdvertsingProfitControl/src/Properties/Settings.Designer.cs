@@ -33,7 +33,7 @@ namespace AdvertsingProfitControl.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("localhost")]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
         public string DefaultServer {
             get {
                 return ((string)(this["DefaultServer"]));
