@@ -1411,9 +1411,9 @@ namespace AdvertsingProfitControl
             this.mainLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.addRecordTabControl = new System.Windows.Forms.TabControl();
             this.projectionsTabPage = new System.Windows.Forms.TabPage();
-            this.projectionsDataGridView = new System.Windows.Forms.DataGridView();
+            this.projectionsDataGridView = new AdvertsingProfitControl.RowValidatingDataGridView();
             this.actualSalesTabPage = new System.Windows.Forms.TabPage();
-            this.actualSalesDataGridView = new System.Windows.Forms.DataGridView();
+            this.actualSalesDataGridView = new AdvertsingProfitControl.RowValidatingDataGridView();
             this.suppliersTabPage = new System.Windows.Forms.TabPage();
             this.suppliersDataGridView = new System.Windows.Forms.DataGridView();
             this.weeklySalesTabPage = new System.Windows.Forms.TabPage();

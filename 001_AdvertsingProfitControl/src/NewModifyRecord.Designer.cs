@@ -19,13 +19,13 @@ namespace AdvertsingProfitControl
             examineLogsHelpMainMenu = new ToolStripMenuItem();
             mainTabControl = new TabControl();
             projectionTabPage = new TabPage();
-            projectionsDataGridView = new DataGridView();
+            projectionsDataGridView = new RowValidatingDataGridView();
             inventoryTabPage = new TabPage();
-            inventoryDataGridView = new DataGridView();
+            inventoryDataGridView = new RowValidatingDataGridView();
             actualSalesTabPage = new TabPage();
-            actualSalesDataGridView = new DataGridView();
+            actualSalesDataGridView = new RowValidatingDataGridView();
             invoicesTabPage = new TabPage();
-            invoicesDataGridView = new DataGridView();
+            invoicesDataGridView = new RowValidatingDataGridView();
             debugTabPage = new TabPage();
             debugPanel = new Panel();
             generateCostAnalysisIdButton = new Button();
@@ -165,6 +165,7 @@ namespace AdvertsingProfitControl
             exitFileMainMenu.Name = "exitFileMainMenu";
             exitFileMainMenu.Size = new Size(137, 34);
             exitFileMainMenu.Text = "E&xit";
+            exitFileMainMenu.Click += (sender, e) => Close();
             // 
             // editMainMenu
             // 

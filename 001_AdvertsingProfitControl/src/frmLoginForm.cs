@@ -92,6 +92,9 @@ namespace AdvertsingProfitControl
         {
             var connectionString = @"Data Source=" + serverNameComboBox.Text +
                                    ";Initial Catalog=AdvertisingProfitControl;Integrated Security=True;MultipleActiveResultSets=True;App=EntityFramework";
+            // Mono's System.Transactions rolls back a committed SqlClient transaction when the
+            // connection lets go of it, so under Mono connections stay out of TransactionScope.
+            if (Type.GetType("Mono.Runtime") != null) connectionString += ";Enlist=false";
 
             try
             {

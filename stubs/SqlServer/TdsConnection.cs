@@ -151,7 +151,8 @@ public class TdsConnection
 
     private byte[] Handle(byte type, byte status, byte[] data)
     {
-        if ((status & 0x08) != 0 || (status & 0x10) != 0) engine.ResetConnection();
+        // 0x08 resets a pooled connection; 0x10 does so inside a transaction, which it keeps.
+        if ((status & 0x08) != 0) engine.ResetConnection();
         var tokens = new TokenWriter();
         switch (type)
         {
@@ -295,6 +296,7 @@ public class TdsConnection
     {
         var reader = new TdsReader(data, SkipAllHeaders(data));
         var request = reader.UShort();
+        Log.Write("transaction request " + (request == 5 ? "begin" : request == 7 ? "commit" : request == 8 ? "rollback" : request.ToString()));
         try
         {
             switch (request)
@@ -317,6 +319,7 @@ public class TdsConnection
         }
         catch (SqlError error)
         {
+            Log.Write("  error " + error.Number + ": " + error.Message);
             tokens.Error(error.Number, error.State, error.Severity, error.Message);
             tokens.Done(TokenWriter.DoneError, 0, 0);
             return;

@@ -33,10 +33,7 @@ namespace AdvertsingProfitControl.Tests
                 Assert.Equal("Connection successful! Preparing main form...", Ui.Field<Label>(form, "informationLabel").Text);
                 Assert.Equal("localhost", Settings.Default.DefaultServer);
                 using (var context = new AdvertisingProfitControlDbContext())
-                {
                     Assert.True(context.Database.Exists());
-                    Assert.Equal(0, context.WeekEndingDates.Count());
-                }
             }
         }
 

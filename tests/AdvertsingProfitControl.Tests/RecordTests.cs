@@ -1,0 +1,105 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using AdvertisingProfitControlData;
+using DataTableParsingEngine;
+using Xunit;
+
+namespace AdvertsingProfitControl.Tests
+{
+    public class RecordTests
+    {
+        /// <summary>Types the values into a row's cells from column 1 on, then leaves the row.</summary>
+        internal static void TypeRow(DataGridView grid, int row, params string[] values)
+        {
+            for (var i = 0; i < values.Length; i++)
+            {
+                if (values[i] == null) continue;
+                grid.CurrentCell = grid.Rows[row].Cells[i + 1];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = values[i];
+            }
+            grid.CurrentCell = grid.Rows[row].Cells[values.Length == 1 ? 2 : 1];
+            grid.CurrentCell = grid.Rows[Math.Min(row + 1, grid.RowCount - 1)].Cells[1];
+            Application.DoEvents();
+        }
+
+        /// <summary>Types into a text box as the user does: enter, change, then leave it.</summary>
+        internal static void TypeBox(Form form, string box, string text, string check)
+        {
+            var textBox = Ui.Field<TextBox>(form, box);
+            Ui.Call(form, "StoreBeginningTextBoxValue", textBox, EventArgs.Empty);
+            textBox.Text = text;
+            Ui.Call(form, check, textBox, check == "CheckForTextChangeOnLeave" ? EventArgs.Empty : new CancelEventArgs());
+        }
+
+        internal static void EnsureAdSpecial(string name)
+        {
+            using (var context = new AdvertisingProfitControlDbContext())
+            {
+                if (!context.AdSpecials.Any(a => a.Name == name))
+                {
+                    context.AdSpecials.Add(new AdSpecial { Name = name });
+                    context.SaveChanges();
+                }
+            }
+            RowParser.BuildAdSpecialListings();
+        }
+
+        [Fact]
+        public void AddNewRecordSavesTheWholeWeek()
+        {
+            Database.Connect();
+            EnsureAdSpecial("Weekly Deals");
+            using (var form = new NewModifyRecord())
+            {
+                form.Show();
+                var week = Ui.Field<MonthCalendar>(form, "weekEndingCalendar").SelectionStart;
+                var projections = Ui.Field<DataGridView>(form, "projectionsDataGridView");
+                TypeRow(projections, 0, "Bananas", "10", "0.59", "5.90", "3.00", "0.29");
+                TypeRow(projections, 1, "Bread", "4", "2.50", "10.00", "6.00", "1.00");
+                TypeRow(projections, 2, "Weekly Deals");
+                TypeRow(projections, 3, "Whole Milk", "5", "2/5", "5.00", "3.00", "0.50");
+                var inventory = Ui.Field<DataGridView>(form, "inventoryDataGridView");
+                TypeRow(inventory, 0, null, "20", "40", "60", "15");
+                var actualSales = Ui.Field<DataGridView>(form, "actualSalesDataGridView");
+                TypeRow(actualSales, 0, null, null, null, "26.55");
+                var invoices = Ui.Field<DataGridView>(form, "invoicesDataGridView");
+                TypeRow(invoices, 0, "12/15/2026", "Acme Foods", "1001", "250.00", "weekly order");
+                TypeRow(invoices, 1, "12/17/2026", "Fresh Farms", "2002", "120.50", "produce");
+                var days = new[] { "sunday", "monday", "tuesday", "wednesday", "thursday", "friday", "saturday" };
+                var sales = new[] { "1000", "0", "900", "950", "1100", "1300", "1500" };
+                for (var d = 0; d < 7; d++)
+                {
+                    TypeBox(form, days[d] + "WeeklySalesTextBox", sales[d], "ValidateWeeklySales");
+                    TypeBox(form, days[d] + "TaxableTextBox", (int.Parse(sales[d]) / 10).ToString(), "ValidateTaxableFields");
+                }
+                TypeBox(form, "salesPerManHourTextBox", "85.50", "ValidateCostAnalysisValues");
+                TypeBox(form, "suppliesTextBox", "45", "ValidateCostAnalysisValues");
+                TypeBox(form, "commentsTextBox", "Cold week, bananas sold well.", "CheckForTextChangeOnLeave");
+
+                Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
+
+                Assert.False(Ui.Field<bool>(form, "_isFormDirty"));
+                Assert.StartsWith("Modify Record", form.Text);
+                using (var context = new AdvertisingProfitControlDbContext())
+                {
+                    var date = context.WeekEndingDates.Single(w => w.EndingDate == week);
+                    var items = context.Projections.Where(p => p.FkDateId == date.Id).OrderBy(p => p.RowPosition).ToList();
+                    Assert.Equal(new[] { "Bananas", "Bread", "Whole Milk" }, items.Select(p => p.AdItem.Name));
+                    Assert.Null(items[0].FkAdSpecialId);
+                    var adSpecialId = items[2].FkAdSpecialId;
+                    Assert.Equal("Weekly Deals", context.AdSpecials.Single(a => a.Id == adSpecialId).Name);
+                    Assert.Equal(3, context.Inventories.Count(i => i.FkDateId == date.Id));
+                    Assert.Equal(26.55m, context.ActualSales.Single(a => a.FkDateId == date.Id && a.RowPosition == 1).TotalSales);
+                    Assert.Equal(new[] { "Acme Foods", "Fresh Farms" }, context.Invoices.Where(i => i.FkDateId == date.Id).OrderBy(i => i.InvoiceNumber).Select(i => i.Supplier.Name));
+                    Assert.Equal(6750m, context.WeeklySales.Single(w => w.FkDateId == date.Id).TotalSales);
+                    Assert.Equal(675m, context.Taxables.Single(w => w.FkDateId == date.Id).Total);
+                    Assert.Equal(85.50m, context.CostAnalysis.Single(c => c.FkDateId == date.Id).SalesPerManHour);
+                    Assert.Equal("Cold week, bananas sold well.", context.Notes.Single(n => n.FkDateId == date.Id).Remark);
+                }
+            }
+        }
+    }
+}
