@@ -3,7 +3,7 @@
 # fresh data folder, and runs the tests under Mono on a virtual display.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-export MONO_IOMAP=all
+export MONO_IOMAP=all LANG=en_US.UTF-8 LC_ALL=en_US.UTF-8
 dotnet build AdvertisingProfitControl.sln
 export APC_SQL_DATA="$(mktemp -d /tmp/apc-test-data.XXXXXX)"
 source stubs/standins.sh

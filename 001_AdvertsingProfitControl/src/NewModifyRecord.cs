@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Transactions;
 using System.Windows.Forms;
 using AdvertisingProfitControlData;
@@ -288,6 +290,20 @@ namespace AdvertsingProfitControl
         {
             get { return base.Text; }
             set { base.Text = value; }
+        }
+
+        /// <summary>
+        /// Mono validates every control before a form closes, where the .NET Framework validates
+        /// only the active one, so each box's check would find a change that was never made.
+        /// Under Mono only the active control is validated here.
+        /// </summary>
+        public override bool ValidateChildren()
+        {
+            if (Type.GetType("Mono.Runtime") == null) return base.ValidateChildren();
+            if (ActiveControl == null) return true;
+            var args = new CancelEventArgs();
+            typeof(Control).GetMethod("OnValidating", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ActiveControl, new object[] { args });
+            return !args.Cancel;
         }
 
         #endregion
