@@ -53,6 +53,7 @@ for _ in 1 2 3 4 5 6 7 8 9 10; do kinit -k -t "$krb_dir/user.keytab" "$user_name
 mkdir -p "$APC_SQL_DATA"
 dotnet "$stubs_dir/SqlServer/bin/Debug/net10.0/SqlServer.dll" --port "$APC_SQL_PORT" --data "$APC_SQL_DATA" >"$APC_SQL_LOG" 2>&1 &
 sql_pid=$!
+disown "$sql_pid"
 for _ in $(seq 1 50); do grep -q listening "$APC_SQL_LOG" 2>/dev/null && break; sleep 0.2; done
 
 stop_standins() {

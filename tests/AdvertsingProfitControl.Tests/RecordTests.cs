@@ -101,5 +101,39 @@ namespace AdvertsingProfitControl.Tests
                 }
             }
         }
+
+        [Fact]
+        public void ModifyExistingRecordStoresEditsAndRemovedAndAddedRows()
+        {
+            Database.Connect();
+            var week = Weeks.Create(new DateTime(2026, 1, 10));
+            using (var form = new NewModifyRecord(week.EndingDate))
+            {
+                form.Show();
+                var projections = Ui.Field<DataGridView>(form, "projectionsDataGridView");
+                Assert.Equal(new[] { "Bananas", "Bread", "Weekly Deals", "Whole Milk" },
+                    projections.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[1].Value));
+
+                TypeRow(projections, 0, null, "12");
+                projections.CurrentCell = projections.Rows[1].Cells[1];
+                var removing = new DataGridViewRowCancelEventArgs(projections.Rows[1]);
+                Assert.Equal(new[] { "Remove Bread" }, Ui.Answer(() => Ui.Call(projections, "OnUserDeletingRow", removing), DialogResult.Yes));
+                Assert.False(removing.Cancel);
+                projections.Rows.RemoveAt(1);
+                TypeRow(projections, projections.RowCount - 1, "Eggs", "6", "1.99", "11.94", "7.00", "0.40");
+                Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
+            }
+
+            using (var form = new NewModifyRecord(week.EndingDate))
+            {
+                var projections = Ui.Field<DataGridView>(form, "projectionsDataGridView");
+                Assert.Equal(new[] { "Bananas", "Weekly Deals", "Whole Milk", "Eggs" },
+                    projections.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[1].Value));
+                Assert.Equal("12", projections.Rows[0].Cells[2].Value);
+                var inventory = Ui.Field<DataGridView>(form, "inventoryDataGridView");
+                Assert.Equal(new[] { "Bananas", "Weekly Deals", "Whole Milk", "Eggs" },
+                    inventory.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[1].Value));
+            }
+        }
     }
 }
