@@ -55,6 +55,7 @@ dotnet "$stubs_dir/SqlServer/bin/Debug/net10.0/SqlServer.dll" --port "$APC_SQL_P
 sql_pid=$!
 disown "$sql_pid"
 for _ in $(seq 1 50); do grep -q listening "$APC_SQL_LOG" 2>/dev/null && break; sleep 0.2; done
+if ! kill -0 "$sql_pid" 2>/dev/null; then echo "The SQL Server stand-in did not start; see $APC_SQL_LOG" >&2; exit 1; fi
 
 stop_standins() {
   kill "$sql_pid" 2>/dev/null

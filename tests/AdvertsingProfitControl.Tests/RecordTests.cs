@@ -81,8 +81,8 @@ namespace AdvertsingProfitControl.Tests
 
                 Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
 
-                Assert.False(Ui.Field<bool>(form, "_isFormDirty"));
                 Assert.StartsWith("Modify Record", form.Text);
+                Assert.Empty(Ui.Answer(form.Close, DialogResult.No));
                 using (var context = new AdvertisingProfitControlDbContext())
                 {
                     var date = context.WeekEndingDates.Single(w => w.EndingDate == week);
@@ -122,6 +122,7 @@ namespace AdvertsingProfitControl.Tests
                 projections.Rows.RemoveAt(1);
                 TypeRow(projections, projections.RowCount - 1, "Eggs", "6", "1.99", "11.94", "7.00", "0.40");
                 Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
+                Assert.Empty(Ui.Answer(form.Close, DialogResult.No));
             }
 
             using (var form = new NewModifyRecord(week.EndingDate))
