@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace AdvertsingProfitControl
@@ -24,6 +25,19 @@ namespace AdvertsingProfitControl
 
             this.shrinkNumericUpDown.Value = shrink;
             this.Shrink = shrink;
+        }
+
+        #endregion
+
+        #region Events
+
+        /// <summary>
+        /// Takes the shrink value from the number box and closes the form.
+        /// </summary>
+        private void AcceptShrinkOnClick(object sender, EventArgs e)
+        {
+            this.Shrink = (int)this.shrinkNumericUpDown.Value;
+            this.Close();
         }
 
         #endregion
@@ -88,6 +102,7 @@ namespace AdvertsingProfitControl
             this.shrinkAcceptButton.TabIndex = 1;
             this.shrinkAcceptButton.Text = "Accept";
             this.shrinkAcceptButton.UseVisualStyleBackColor = true;
+            this.shrinkAcceptButton.Click += new System.EventHandler(this.AcceptShrinkOnClick);
             // 
             // FrmChangeShrink
             // 

@@ -733,6 +733,9 @@ namespace AdvertsingProfitControl
                 return;
             }
 
+            // The week is selected first: CheckForHoliday reads the calendar's selection.
+            monthCalendar.SelectionStart = date;
+
             // The grid loaders only append rows, so the grids must be emptied first or the week's
             // rows would stack on the previous week's.
             ClearForm();
@@ -760,7 +763,6 @@ namespace AdvertsingProfitControl
 
             monthCalendar.BoldedDates =
                 dataContext.WeekEndingDates.Select(zdate => zdate.EndingDate).ToArray();
-            monthCalendar.SelectionStart = date;
             dateTimeGroupBox.Text = "Loaded " + date.ToString("d");
         }
 

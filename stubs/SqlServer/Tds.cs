@@ -64,7 +64,7 @@ public class SqlType
             case SqlKind.Bit:
                 return value is string b ? b == "1" || b.Equals("true", StringComparison.OrdinalIgnoreCase) : System.Convert.ToInt64(value) != 0;
             case SqlKind.Decimal:
-                return Math.Round(System.Convert.ToDecimal(value, System.Globalization.CultureInfo.InvariantCulture), Scale);
+                return Math.Round(System.Convert.ToDecimal(value, System.Globalization.CultureInfo.InvariantCulture), Scale, MidpointRounding.AwayFromZero);
             case SqlKind.Float:
                 return System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
             case SqlKind.String:

@@ -32,10 +32,10 @@ namespace AdvertsingProfitControl.Tests
             (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 
         /// <summary>
-        /// Runs the action; each window that it opens is given the answer and closed. Returns
-        /// the titles of those windows.
+        /// Runs the action; each window that it opens is given the answer and closed, or handed
+        /// to respond, which closes it. Returns the titles of those windows.
         /// </summary>
-        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK)
+        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK, Action<Form> respond = null)
         {
             var titles = new List<string>();
             var known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
@@ -46,6 +46,11 @@ namespace AdvertsingProfitControl.Tests
                 {
                     known.Add(form);
                     titles.Add(form.Text);
+                    if (respond != null)
+                    {
+                        respond(form);
+                        continue;
+                    }
                     form.DialogResult = answer;
                     form.Close();
                 }

@@ -41,7 +41,7 @@ namespace AdvertsingProfitControl.Tests
                 context.Invoices.Add(new Invoice { WeekEndingDate = week, Supplier = Supplier(context, "Fresh Farms"), InvoiceDate = ending.AddDays(-2), InvoiceNumber = "2002", InvoiceNetAmountAtCost = 120.50m, InvoiceNote = "produce" });
                 context.WeeklySales.Add(new WeeklySale { WeekEndingDate = week, Sunday = 1000, Monday = 0, Tuesday = 900, Wednesday = 950, Thursday = 1100, Friday = 1300, Saturday = 1500, TotalSales = 6750 });
                 context.Taxables.Add(new Taxable { WeekEndingDate = week, Sunday = 100, Monday = 0, Tuesday = 90, Wednesday = 95, Thursday = 110, Friday = 130, Saturday = 150, Total = 675 });
-                context.CostAnalysis.Add(new CostAnalysi { WeekEndingDate = week, SalesPerManHour = 85.50m, SalaryPercentage = 0.125m, SalaryDollar = 843.75m, Supplies = 45m });
+                context.CostAnalysis.Add(new CostAnalysi { WeekEndingDate = week, SalesPerManHour = 85.50m, SalaryPercentage = 0.12m, SalaryDollar = 843.75m, Supplies = 45m });
                 context.Notes.Add(new Note { WeekEndingDate = week, Remark = "Cold week, bananas sold well." });
                 context.SaveChanges();
                 return week;
