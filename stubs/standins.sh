@@ -14,6 +14,13 @@ realm=APC.TEST
 kdc_port="${APC_KDC_PORT:-17088}"
 krb_dir="$(mktemp -d /tmp/apc-kerberos.XXXXXX)"
 user_name="$(id -un)"
+sql_pid=""
+stop_standins() {
+  [ -n "$sql_pid" ] && kill "$sql_pid" 2>/dev/null
+  kill "$(cat "$krb_dir/kdc.pid" 2>/dev/null)" 2>/dev/null
+  rm -rf "$krb_dir"
+}
+trap stop_standins EXIT
 
 cat > "$krb_dir/krb5.conf" <<CONF
 [libdefaults]
@@ -57,9 +64,3 @@ disown "$sql_pid"
 for _ in $(seq 1 50); do grep -q listening "$APC_SQL_LOG" 2>/dev/null && break; sleep 0.2; done
 if ! kill -0 "$sql_pid" 2>/dev/null; then echo "The SQL Server stand-in did not start; see $APC_SQL_LOG" >&2; exit 1; fi
 
-stop_standins() {
-  kill "$sql_pid" 2>/dev/null
-  kill "$(cat "$krb_dir/kdc.pid" 2>/dev/null)" 2>/dev/null
-  rm -rf "$krb_dir"
-}
-trap stop_standins EXIT

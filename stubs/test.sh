@@ -3,8 +3,10 @@
 # fresh data folder, and runs the tests under Mono on a virtual display.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-export MONO_IOMAP=all LANG=en_US.UTF-8 LC_ALL=en_US.UTF-8
+export MONO_IOMAP=all LANG=en_US.UTF-8
 dotnet build AdvertisingProfitControl.sln
 export APC_SQL_DATA="$(mktemp -d /tmp/apc-test-data.XXXXXX)"
+# The program's log and backup folders and its saved settings go to a scratch home of the run.
+export XDG_DATA_HOME="$APC_SQL_DATA/data-home" XDG_CONFIG_HOME="$APC_SQL_DATA/config-home"
 source stubs/standins.sh
 xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test AdvertisingProfitControl.sln --no-build --logger "console;verbosity=normal"

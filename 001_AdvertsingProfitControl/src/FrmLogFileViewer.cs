@@ -65,9 +65,10 @@ namespace AdvertsingProfitControl
             {
                 // Stored for DeleteFile, whose menu click carries no node.
                 _clickedNode = e.Node.Name;
-                _menu.Show(fileListTreeView,e.Location);
                 fileListTreeView.SelectedNode = e.Node;
                 ReadSelectedFile(e.Node.Index);
+                // Mono runs the menu's Delete File before Show returns, so the node is read first.
+                _menu.Show(fileListTreeView,e.Location);
             }
         }
 

@@ -424,14 +424,14 @@ namespace AdvertsingProfitControl
             // shrinkLinkLabel
             // 
             this.shrinkLinkLabel.AutoSize = true;
-            this.shrinkLinkLabel.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.shrinkLinkLabel.LinkArea = new System.Windows.Forms.LinkArea(20, 6);
             this.shrinkLinkLabel.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
             this.shrinkLinkLabel.LinkColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(192)))));
             this.shrinkLinkLabel.Location = new System.Drawing.Point(9, 25);
             this.shrinkLinkLabel.Name = "shrinkLinkLabel";
             this.shrinkLinkLabel.Size = new System.Drawing.Size(164, 20);
             this.shrinkLinkLabel.TabIndex = 6;
-            this.shrinkLinkLabel.Text = "Assuming 30% Shrink";
+            this.shrinkLinkLabel.Text = "Assuming 30% Shrink Change";
             this.shrinkLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.ChangeShrinkOnLinkClick);
             // 
             // departmentSalesLabel
