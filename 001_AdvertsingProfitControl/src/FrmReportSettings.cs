@@ -23,9 +23,9 @@ namespace AdvertsingProfitControl
         /// <param name="e"></param>
         private void UpdateFrontPageFontSize(object sender, EventArgs e)
         {
-            // Stored with a "px" suffix that the Load handler strips again. This handler makes no
-            // Save() call, so the change stays in memory until a later Settings.Default.Save().
-            Settings.Default.ApcFontSize = apcFontSizeNumericUpDown.Text + "px";
+            // Stored with a "px" suffix that the Load handler strips again.
+            Settings.Default.ApcFontSize = apcFontSizeNumericUpDown.Value + "px";
+            Settings.Default.Save();
         }
 
 
@@ -36,8 +36,9 @@ namespace AdvertsingProfitControl
         /// <param name="e"></param>
         private void UpdateBackPageFontSize(object sender, EventArgs e)
         {
-            // As with the front page, "px" is appended and no Save() is made here.
-            Settings.Default.WicFontSize = wicFontSizeNumericUpdown.Text + "px";
+            // As with the front page, "px" is appended.
+            Settings.Default.WicFontSize = wicFontSizeNumericUpdown.Value + "px";
+            Settings.Default.Save();
         }
 
 
