@@ -11,7 +11,8 @@ APC_SQL_PORT="${APC_SQL_PORT:-1433}"
 APC_SQL_DATA="${APC_SQL_DATA:-$HOME/.local/share/APC-SqlServer}"
 APC_SQL_LOG="${APC_SQL_LOG:-/tmp/apc-sqlserver.log}"
 realm=APC.TEST
-kdc_port="${APC_KDC_PORT:-17088}"
+# A free port of its own, so that no other KDC answers for this realm.
+kdc_port="${APC_KDC_PORT:-$(python3 -c 'import socket; s = socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1])')}"
 krb_dir="$(mktemp -d /tmp/apc-kerberos.XXXXXX)"
 user_name="$(id -un)"
 sql_pid=""

@@ -11,6 +11,8 @@ export MONO_IOMAP=all
 # Mono takes the culture from LANG; the C locale would show amounts without a currency sign.
 case "${LANG:-C}" in C|C.*|POSIX) export LANG=en_US.UTF-8 ;; esac
 export PATH="$PWD/stubs/explorer:$PATH"
+# Reports are saved on the user's desktop, as on Windows.
+mkdir -p "$HOME/Desktop"
 run=(mono 001_AdvertsingProfitControl/bin/Debug/net48/AdvertsingProfitControl.exe)
 if [ -z "${DISPLAY:-}" ]; then run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}"); fi
 "${run[@]}"

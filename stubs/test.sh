@@ -9,4 +9,6 @@ export APC_SQL_DATA="$(mktemp -d /tmp/apc-test-data.XXXXXX)"
 # The program's log and backup folders and its saved settings go to a scratch home of the run.
 export XDG_DATA_HOME="$APC_SQL_DATA/data-home" XDG_CONFIG_HOME="$APC_SQL_DATA/config-home"
 source stubs/standins.sh
+export PATH="$PWD/stubs/explorer:$PATH" EXPLORER_LOG="$APC_SQL_DATA/explorer.log"
+mkdir -p "$HOME/Desktop"
 xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test AdvertisingProfitControl.sln --no-build --logger "console;verbosity=normal"
