@@ -11,4 +11,4 @@ export XDG_DATA_HOME="$APC_SQL_DATA/data-home" XDG_CONFIG_HOME="$APC_SQL_DATA/co
 source stubs/standins.sh
 export PATH="$PWD/stubs/explorer:$PATH" EXPLORER_LOG="$APC_SQL_DATA/explorer.log"
 mkdir -p "$HOME/Desktop"
-xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test AdvertisingProfitControl.sln --no-build --logger "console;verbosity=normal"
+xvfb-run -a -s "-screen 0 1920x1200x24" dotnet test AdvertisingProfitControl.sln --no-build --logger "console;verbosity=normal"

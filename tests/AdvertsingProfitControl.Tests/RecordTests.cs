@@ -11,17 +11,20 @@ namespace AdvertsingProfitControl.Tests
     public class RecordTests
     {
         /// <summary>Types the values into a row's cells from column 1 on, then leaves the row.</summary>
-        internal static void TypeRow(DataGridView grid, int row, params string[] values)
+        internal static void TypeRow(DataGridView grid, int row, params string[] values) => TypeCells(grid, row, 1, values);
+
+        /// <summary>Types the values into a row's cells from the given column on, then leaves the row.</summary>
+        internal static void TypeCells(DataGridView grid, int row, int firstColumn, params string[] values)
         {
             for (var i = 0; i < values.Length; i++)
             {
                 if (values[i] == null) continue;
-                grid.CurrentCell = grid.Rows[row].Cells[i + 1];
+                grid.CurrentCell = grid.Rows[row].Cells[firstColumn + i];
                 grid.BeginEdit(true);
                 grid.EditingControl.Text = values[i];
             }
-            grid.CurrentCell = grid.Rows[row].Cells[values.Length == 1 ? 2 : 1];
-            grid.CurrentCell = grid.Rows[Math.Min(row + 1, grid.RowCount - 1)].Cells[1];
+            grid.CurrentCell = grid.Rows[row].Cells[values.Length == 1 ? firstColumn + 1 : firstColumn];
+            grid.CurrentCell = grid.Rows[Math.Min(row + 1, grid.RowCount - 1)].Cells[firstColumn];
             Application.DoEvents();
         }
 
