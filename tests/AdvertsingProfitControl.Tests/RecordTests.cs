@@ -118,11 +118,10 @@ namespace AdvertsingProfitControl.Tests
                     projections.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[1].Value));
 
                 TypeRow(projections, 0, null, "12");
-                projections.CurrentCell = projections.Rows[1].Cells[1];
-                var removing = new DataGridViewRowCancelEventArgs(projections.Rows[1]);
-                Assert.Equal(new[] { "Remove Bread" }, Ui.Answer(() => Ui.Call(projections, "OnUserDeletingRow", removing), DialogResult.Yes));
-                Assert.False(removing.Cancel);
-                projections.Rows.RemoveAt(1);
+                projections.ClearSelection();
+                projections.Rows[1].Selected = true;
+                Assert.Equal(new[] { "Remove Bread" },
+                    Ui.Answer(() => Ui.Call(projections, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Delete)), DialogResult.Yes));
                 TypeRow(projections, projections.RowCount - 1, "Eggs", "6", "1.99", "11.94", "7.00", "0.40");
                 Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
                 Assert.Empty(Ui.Answer(form.Close, DialogResult.No));
