@@ -56,7 +56,7 @@ using System; using System.Collections.Generic; using System.Drawing; using Syst
  private void DataGridViewDragOver(object sender, DragEventArgs e) {
  e.Effect = DragDropEffects.Move; }
  private void DataGridViewDragDrop(object sender, DragEventArgs e) {
- if (sender.GetType() != typeof(DataGridView)) { return; } // only data grid views take part in the drag/drop
+ if (!(sender is DataGridView)) { return; } // only data grid views take part in the drag/drop
  var dataGridView = (DataGridView)sender;
  var point = dataGridView.PointToClient(new Point(e.X, e.Y));
  _rowIndexOfItemUnderMouseToDrop = dataGridView.HitTest(point.X, point.Y).RowIndex;

@@ -106,7 +106,7 @@ namespace AdvertsingProfitControl.Tests
         }
 
         [Fact]
-        public void ModifyExistingRecordStoresEditsAndRemovedAndAddedRows()
+        public void ModifyExistingRecordStoresEditsRemovedAddedAndMovedRows()
         {
             Database.Connect();
             var week = Weeks.Create(new DateTime(2026, 1, 10));
@@ -122,6 +122,11 @@ namespace AdvertsingProfitControl.Tests
                 projections.Rows[1].Selected = true;
                 Assert.Equal(new[] { "Remove Bread" },
                     Ui.Answer(() => Ui.Call(projections, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Delete)), DialogResult.Yes));
+                var from = projections.GetRowDisplayRectangle(2, false);
+                var to = projections.GetRowDisplayRectangle(0, false);
+                Ui.Call(form, "DataGridViewMouseDown", projections, new MouseEventArgs(MouseButtons.Left, 1, from.X + 20, from.Y + from.Height / 2, 0));
+                var drop = projections.PointToScreen(new System.Drawing.Point(to.X + 20, to.Y + to.Height / 2));
+                Ui.Call(form, "DataGridViewDragDrop", projections, new DragEventArgs(new DataObject(projections.Rows[2]), 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
                 TypeRow(projections, projections.RowCount - 1, "Eggs", "6", "1.99", "11.94", "7.00", "0.40");
                 Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
                 Assert.Empty(Ui.Answer(form.Close, DialogResult.No));
@@ -130,11 +135,11 @@ namespace AdvertsingProfitControl.Tests
             using (var form = new NewModifyRecord(week.EndingDate))
             {
                 var projections = Ui.Field<DataGridView>(form, "projectionsDataGridView");
-                Assert.Equal(new[] { "Bananas", "Weekly Deals", "Whole Milk", "Eggs" },
+                Assert.Equal(new[] { "Whole Milk", "Bananas", "Weekly Deals", "Eggs" },
                     projections.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[1].Value));
-                Assert.Equal("12", projections.Rows[0].Cells[2].Value);
+                Assert.Equal("12", projections.Rows[1].Cells[2].Value);
                 var inventory = Ui.Field<DataGridView>(form, "inventoryDataGridView");
-                Assert.Equal(new[] { "Bananas", "Weekly Deals", "Whole Milk", "Eggs" },
+                Assert.Equal(new[] { "Whole Milk", "Bananas", "Weekly Deals", "Eggs" },
                     inventory.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[1].Value));
             }
         }
