@@ -98,7 +98,7 @@ namespace AdvertisingProfitControlData
                         if (optionalBackupFilePath == string.Empty)
                             return State != PrimaryBackupFailed;
 
-                        var libraryBackupFilePath = optionalBackupFilePath + DateTime.Now.ToString("yy-MM-dd") + "." + DefaultBackupExtension;
+                        var libraryBackupFilePath = Path.Combine(optionalBackupFilePath, DateTime.Now.ToString("yy-MM-dd") + "." + DefaultBackupExtension);
                         var escapedLibraryBackupFilePath = libraryBackupFilePath.Replace("'", "''");
 
                         cmd.CommandText = @"DECLARE @BackupSuccess BIT

@@ -14,7 +14,7 @@ namespace AdvertsingProfitControl.Tests
         public void BackupListRestoreAndDeleteThroughDatabaseRecovery()
         {
             Database.Connect();
-            var optionalFolder = Path.Combine(Path.GetTempPath(), "apc-optional-" + Guid.NewGuid().ToString("N")) + "/";
+            var optionalFolder = Path.Combine(Path.GetTempPath(), "apc-optional-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(optionalFolder);
             var backupName = DateTime.Now.ToString("yy-MM-dd") + "." + Backup.DefaultBackupExtension;
             var week = new DateTime(2001, 3, 10);
@@ -25,7 +25,7 @@ namespace AdvertsingProfitControl.Tests
                 Ui.Call(form, "CreateBackupOnButtonClick");
 
                 Assert.Equal("Successfully created backup(s).", Ui.Field<Label>(form, "backupResultLabel").Text);
-                Assert.True(File.Exists(optionalFolder + backupName));
+                Assert.True(File.Exists(Path.Combine(optionalFolder, backupName)));
                 var listed = Ui.Field<ListView>(form, "exisitingBackupsListView").Items.Cast<ListViewItem>().Single(i => i.Text == backupName);
 
                 using (var context = new AdvertisingProfitControlDbContext())
