@@ -28,6 +28,22 @@ namespace AdvertsingProfitControl.Tests
             Application.DoEvents();
         }
 
+        /// <summary>Types the values into a row's cells from column 1 on as the user does, each ended with Tab.</summary>
+        internal static void TabThroughRow(DataGridView grid, int row, params string[] values)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[1];
+            foreach (var value in values)
+            {
+                if (value != null)
+                {
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = value;
+                }
+                Ui.Call(grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Tab));
+                Application.DoEvents();
+            }
+        }
+
         /// <summary>Types into a text box as the user does: enter, change, then leave it.</summary>
         internal static void TypeBox(Form form, string box, string text, string check)
         {
@@ -137,10 +153,60 @@ namespace AdvertsingProfitControl.Tests
                 var projections = Ui.Field<DataGridView>(form, "projectionsDataGridView");
                 Assert.Equal(new[] { "Whole Milk", "Bananas", "Weekly Deals", "Eggs" },
                     projections.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[1].Value));
-                Assert.Equal("12", projections.Rows[1].Cells[2].Value);
+                Assert.Equal("12.00", projections.Rows[1].Cells[2].Value);
                 var inventory = Ui.Field<DataGridView>(form, "inventoryDataGridView");
                 Assert.Equal(new[] { "Whole Milk", "Bananas", "Weekly Deals", "Eggs" },
                     inventory.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[1].Value));
+            }
+        }
+
+        [Fact]
+        public void InvoiceChecksKeepWhatTheySetAndARejectedAmountStillSaves()
+        {
+            Database.Connect();
+            var week = Weeks.Create(new DateTime(2026, 2, 14));
+            using (var form = new NewModifyRecord(week.EndingDate))
+            {
+                form.Show();
+                var invoices = Ui.Field<DataGridView>(form, "invoicesDataGridView");
+                TabThroughRow(invoices, 2, "2/13/2026", "milk farm", "3003", "xyz", "dairy");
+
+                Assert.Equal("Milk Farm", invoices.Rows[2].Cells[2].Value);
+                Assert.Equal("", invoices.Rows[2].Cells[4].Value);
+                Assert.Equal("Only Numeric Values Allowed.", invoices.Rows[2].Cells[4].ErrorText);
+                TabThroughRow(invoices, 0, null, null, null, "80");
+                Assert.Equal("80.00", invoices.Rows[0].Cells[4].Value);
+                Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
+                Assert.Empty(Ui.Answer(form.Close, DialogResult.No));
+            }
+
+            using (var context = new AdvertisingProfitControlDbContext())
+            {
+                var saved = context.Invoices.Where(i => i.FkDateId == week.Id).OrderBy(i => i.InvoiceDate).ToList();
+                Assert.Equal(new decimal?[] { 80m, 120.50m, 0m }, saved.Select(i => i.InvoiceNetAmountAtCost));
+                Assert.Equal("Milk Farm", saved[2].Supplier.Name);
+            }
+        }
+
+        [Fact]
+        public void ARowLeftWithTabIsCopiedToInventoryAndActualSales()
+        {
+            Database.Connect();
+            var week = Weeks.Create(new DateTime(2026, 2, 21));
+            using (var form = new NewModifyRecord(week.EndingDate))
+            {
+                form.Show();
+                var projections = Ui.Field<DataGridView>(form, "projectionsDataGridView");
+                TabThroughRow(projections, 4, "Eggs", "6", "2.00", "12.00", "7.00", "0.25", "1.50");
+                Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
+                Assert.Empty(Ui.Answer(form.Close, DialogResult.No));
+            }
+
+            using (var context = new AdvertisingProfitControlDbContext())
+            {
+                Assert.Equal("Eggs", context.Projections.Single(p => p.FkDateId == week.Id && p.RowPosition == 5).AdItem.Name);
+                Assert.Equal("Eggs", context.Inventories.Single(i => i.FkDateId == week.Id && i.RowPosition == 5).AdItem.Name);
+                Assert.Equal("Eggs", context.ActualSales.Single(a => a.FkDateId == week.Id && a.RowPosition == 5).AdItem.Name);
             }
         }
     }
