@@ -14,5 +14,5 @@ export PATH="$PWD/stubs/explorer:$PATH"
 # Reports are saved on the user's desktop, as on Windows.
 mkdir -p "$HOME/Desktop"
 run=(mono 001_AdvertsingProfitControl/bin/Debug/net48/AdvertsingProfitControl.exe)
-if [ -z "${DISPLAY:-}" ]; then run=(xvfb-run -a -s "-screen 0 1920x1200x24" "${run[@]}"); fi
+if [ -z "${DISPLAY:-}" ]; then run=(xvfb-run -a -s "-screen 0 1920x1200x24 -noreset" "${run[@]}"); fi
 "${run[@]}"

@@ -11,4 +11,6 @@ export XDG_DATA_HOME="$APC_SQL_DATA/data-home" XDG_CONFIG_HOME="$APC_SQL_DATA/co
 source stubs/standins.sh
 export PATH="$PWD/stubs/explorer:$PATH" EXPLORER_LOG="$APC_SQL_DATA/explorer.log"
 mkdir -p "$HOME/Desktop"
-xvfb-run -a -s "-screen 0 1920x1200x24" dotnet test AdvertisingProfitControl.sln --no-build --logger "console;verbosity=normal"
+# -noreset: Mono opens the display, closes it and opens it again; a server that resets when its
+# last client leaves can refuse that second opening.
+xvfb-run -a -s "-screen 0 1920x1200x24 -noreset" dotnet test AdvertisingProfitControl.sln --no-build --logger "console;verbosity=normal"
