@@ -76,11 +76,13 @@ namespace AdvertisingProfitControlData
                         conn.Open();
 
                         cmd.ExecuteNonQuery();
+                        // The primary run's state is kept apart, because the optional run's codes
+                        // are added on top of it and some sums are ambiguous (10 + 15 = 25).
+                        var primaryState = State;
 
-                        // Inserts the marker before the first dot, so "24-01-31.apcdbbak" becomes
-                        // "24-01-31 (Verification Failed).apcdbbak"; a dot earlier in the folder
-                        // path would move the insert point.
-                        var primaryBackupFilePathWithFlag = defaultBackupFilePath.Insert(defaultBackupFilePath.IndexOf(".", StringComparison.Ordinal), " (Verification Failed)");
+                        // Inserts the marker before the extension's dot, so "24-01-31.apcdbbak"
+                        // becomes "24-01-31 (Verification Failed).apcdbbak".
+                        var primaryBackupFilePathWithFlag = defaultBackupFilePath.Insert(defaultBackupFilePath.LastIndexOf(".", StringComparison.Ordinal), " (Verification Failed)");
 
                         // Any flagged file from an earlier run on the same day is removed first,
                         // so the Move below does not fail because the target exists.
@@ -121,27 +123,24 @@ namespace AdvertisingProfitControlData
 
                         cmd.ExecuteNonQuery();
 
-                        var backupFilePathWithFlag = libraryBackupFilePath.Insert(libraryBackupFilePath.IndexOf(".", StringComparison.Ordinal), " (Verification Failed)");
+                        var backupFilePathWithFlag = libraryBackupFilePath.Insert(libraryBackupFilePath.LastIndexOf(".", StringComparison.Ordinal), " (Verification Failed)");
 
-                        // The optional-failure state may sit on top of 0, 5 or 10 from the primary
-                        // run, which gives these three sums.
-                        if (State == OptionalBackupFailed || State == OptionalBackupFailed + 5 || State == OptionalBackupFailed + 10)
+                        // The optional run's own state is what it added to the primary run's.
+                        if (State - primaryState == OptionalBackupFailed)
                             return false;
 
                         if (File.Exists(backupFilePathWithFlag))
                         {
                             File.Delete(backupFilePathWithFlag);
                         }
-                        // The verify-failure state, 25, plus 0, 5 or 10 from the primary run.
-                        if (State == OptionalBackupVerifyFailed || State == OptionalBackupVerifyFailed + 5 || State == OptionalBackupVerifyFailed + 10)
+                        if (State - primaryState == OptionalBackupVerifyFailed)
                         {
                             File.Move(libraryBackupFilePath, backupFilePathWithFlag);
 
                         }
 
-                        // The primary result is checked only against exactly 5, so once the
-                        // optional codes have been added this comparison is true.
-                        return State != PrimaryBackupFailed;
+                        // A failed primary backup gives false, whatever the optional run added.
+                        return primaryState != PrimaryBackupFailed;
                     }
                 }
             }

@@ -18,12 +18,12 @@ namespace AdvertisingProfitControlData
             {
                 using (var conn = new SqlConnection(connectionString))
                 {
-                    // Switches to master and sets single user so the database can be dropped while
-                    // other connections are open.
+                    // Switches to master and sets single user, rolling back the other connections'
+                    // work, so the database can be dropped while they are open.
                     var chkSql = @"BEGIN TRY
                         use master
-                        ALTER DATABASE " + databaseName + @" SET SINGLE_USER
-                        DROP DATABASE AdvertisingProfitControl
+                        ALTER DATABASE " + databaseName + @" SET SINGLE_USER WITH ROLLBACK IMMEDIATE
+                        DROP DATABASE " + databaseName + @"
                         RESTORE DATABASE " + databaseName + @" FROM Disk='" + escapedDatabaseFilePath + @"' with checksum
                         END TRY
                         BEGIN CATCH                                
