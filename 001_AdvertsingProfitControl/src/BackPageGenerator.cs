@@ -202,10 +202,9 @@ namespace AdvertsingProfitControl
                 writer.RenderBeginTag(HtmlTextWriterTag.Td);
                 writer.Write(string.Format("{0:N2}", sales.Sunday));
                 writer.RenderEndTag(); //td
-                // This closes the header row only when sales exist. The next RenderBeginTag opens
-                // the Monday row either way.
-                writer.RenderEndTag(); //tr
             }
+            // The header row is closed with or without sales, before the Monday row opens.
+            writer.RenderEndTag(); //tr
             writer.RenderBeginTag(HtmlTextWriterTag.Tr);
 
             //Monday Data
@@ -944,11 +943,11 @@ namespace AdvertsingProfitControl
                     if (anaylsis != null)
                     {
                         // The value shown here is Supplies, formatted with two decimals.
-                        writer.Write("Salary Dollars <u>" + string.Format("{0:N2}", anaylsis.Supplies) + "</u>");
+                        writer.Write("Supplies <u>" + string.Format("{0:N2}", anaylsis.Supplies) + "</u>");
                     }
                     else
                     {
-                        writer.Write("Salary Dollars");
+                        writer.Write("Supplies");
                     }
                     writer.RenderEndTag(); //td
                     break;

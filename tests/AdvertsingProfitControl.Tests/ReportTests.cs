@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Web.UI;
+using AdvertisingProfitControlData;
 using AdvertsingProfitControl.Properties;
 using Xunit;
 
@@ -48,6 +51,7 @@ namespace AdvertsingProfitControl.Tests
                 Assert.Contains("Whole Milk", text);
                 Assert.Contains("Acme Foods", text);
                 Assert.Contains("6,750.00", text);
+                Assert.Matches(@"Supplies +45\.00", text);
                 Assert.False(File.Exists(Logger.LogFolderPath + "Front.pdf"));
                 Assert.False(File.Exists(Logger.LogFolderPath + "Back.pdf"));
                 Assert.EndsWith("selected " + report.Replace('\\', '/'), Selected(shown + 1)[shown]);
@@ -62,6 +66,22 @@ namespace AdvertsingProfitControl.Tests
                 File.Delete(report);
                 Settings.Default.Reload();
             }
+        }
+
+        [Fact]
+        public void BackPageOfAWeekWithoutWeeklySalesClosesEveryRow()
+        {
+            Database.Connect();
+            var week = Weeks.Create(new DateTime(2034, 4, 8));
+            using (var context = new AdvertisingProfitControlDbContext())
+            {
+                context.WeeklySales.Remove(context.WeeklySales.Single(w => w.FkDateId == week.Id));
+                context.SaveChanges();
+            }
+            var page = new StringWriter();
+            Ui.Call(new BackPageGenerator(), "BuildReportBackPage", week.EndingDate, new HtmlTextWriter(page));
+
+            Assert.EndsWith("</html>", page.ToString().TrimEnd());
         }
     }
 }
