@@ -34,9 +34,8 @@ namespace DataTableParsingEngine
         {
             AdSpecialGroups.Clear();
 
-            var dbContext = new AdvertisingProfitControlDbContext();
-
-            AdSpecialGroups.AddRange(dbContext.AdSpecials.Select(x => x.Name));
+            using (var dbContext = new AdvertisingProfitControlDbContext())
+                AdSpecialGroups.AddRange(dbContext.AdSpecials.Select(x => x.Name));
         }
 
         /// <summary>

@@ -35,11 +35,11 @@ namespace DataTableParsingEngine
                 if (char.IsWhiteSpace(adItemText[index]))
                 {
                     // pieceJustAdded is true right after a whitespace was kept; further whitespace
-                    // is dropped, so "a   b" gives "a b".
+                    // is dropped, so "a   b" gives "a b". lastNumberIndex is kept, so a unit after
+                    // the space is still bracketed with its number.
                     if (pieceJustAdded)
                         continue;
                     pieceJustAdded = true;
-                    lastNumberIndex = -1;
                     resultText += adItemText[index];
                     continue;
                 }
@@ -80,7 +80,7 @@ namespace DataTableParsingEngine
                         }
 
                         // Only abbreviations found: the number and unit are bracketed at
-                        // lastNumberIndex, e.g. "Milk 2 gal" becomes "Milk (2gal)".
+                        // lastNumberIndex, e.g. "Milk 2 oz" becomes "Milk (2oz)".
                         if (condensedAbbreviations.Count >= 1 && condensedWords.Count == 0)
                         {
                             if (!parenthesesNeedClosed)
@@ -117,7 +117,9 @@ namespace DataTableParsingEngine
                         }
 
                     }
-                    resultText += char.ToUpperInvariant(adItemText[index]);
+                    // An apostrophe is added once, below.
+                    if (adItemText[index] != '\'')
+                        resultText += char.ToUpperInvariant(adItemText[index]);
                 }
                 else if (!char.IsNumber(adItemText[index]) && char.IsLetter(adItemText[index]))
                 {
@@ -160,7 +162,13 @@ namespace DataTableParsingEngine
                     }
                     else if (char.IsLetter(adItemText[index - 1]) || (adItemText[index - 1] == '\''))
                         resultText += char.ToLowerInvariant(adItemText[index]);
+                    // A letter after a bracket, hyphen or other mark starts a word.
+                    else
+                        resultText += char.ToUpperInvariant(adItemText[index]);
                 }
+                // A hyphen inside a word is kept, so "coca-cola" gives "Coca-Cola".
+                else if (adItemText[index] == '-' && char.IsLetter(adItemText[index - 1]))
+                    resultText += adItemText[index];
 
                 if (char.IsNumber(adItemText[index]))
                 {
