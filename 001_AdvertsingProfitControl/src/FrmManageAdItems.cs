@@ -52,7 +52,7 @@ public partial class FrmManageAdItems : Form
             if (_replacee != null && _replacee.Name == item.Name) continue;
             var listViewItem = new ListViewItem { Text = item.Name, Tag = item };
             // "All" adds every item. "0-9" matches a numeric first character. Any other entry
-            // matches a letter equal to its first character, with case significant. The list view
+            // matches a letter or symbol equal to its first character, with case significant. The list view
             // sorts the rows itself.
             if (string.Equals(this.filterComboBox.SelectedItem.ToString(), "All", StringComparison.Ordinal))
                 this.adItemsListView.Items.Add(listViewItem);
@@ -60,7 +60,7 @@ public partial class FrmManageAdItems : Form
                      char.IsNumber(item.Name[0]))
                 this.adItemsListView.Items.Add(listViewItem);
             else if (!string.Equals(this.filterComboBox.SelectedItem.ToString(), "0-9", StringComparison.Ordinal) &&
-                     char.IsLetter(item.Name[0]))
+                     !char.IsDigit(item.Name[0]))
                 if (this.filterComboBox.SelectedItem.ToString()[0] == item.Name[0])
                     this.adItemsListView.Items.Add(listViewItem);
         }
@@ -75,6 +75,14 @@ public partial class FrmManageAdItems : Form
 
     private void UpdateAdItemTextFields(object sender, ListViewItemSelectionChangedEventArgs e)
     {
+        // A deselection leaves no item: emptying the name returns to register mode, and in
+        // replace mode no replacement is chosen.
+        if (!e.IsSelected)
+        {
+            if (!_replaceingReference) this.newItemTextBox.Text = string.Empty;
+            else this.addUpdateItemButton.Enabled = false;
+            return;
+        }
         this._isUpdating = true;
         removeAdItemButton.Enabled = true;
         if (!_replaceingReference)
@@ -134,7 +142,7 @@ public partial class FrmManageAdItems : Form
             var listViewItem = new ListViewItem { Text = item.Name, Tag = item };
             if (filter == string.Empty || filter == "All")
                 this.adItemsListView.Items.Add(listViewItem);
-            else if (string.Equals(item.Name[0].ToString(), filter, StringComparison.CurrentCultureIgnoreCase))
+            else if (string.Equals(item.Name[0].ToString(), filter, StringComparison.Ordinal))
                 this.adItemsListView.Items.Add(listViewItem);
             else if (filter == "0-9" && char.IsNumber(item.Name[0]))
                 this.adItemsListView.Items.Add(listViewItem);
@@ -192,6 +200,8 @@ public partial class FrmManageAdItems : Form
         if (_replaceingReference)
         {
             this.SetFormStateAdNewItem();
+            // The reload shows the item that replace mode hid again.
+            RefreshAdItemListing(this.filterComboBox.SelectedItem.ToString());
         }
         else
         {
@@ -309,7 +319,8 @@ public partial class FrmManageAdItems : Form
                 this.informationLabel.Text = "Failed to retrieve " + Environment.NewLine + "ad item ID.";
                 return;
             }
-            if (!context.AdItems.Any(x => x.Name == this.newItemTextBox.Text))
+            // The item's own row does not count as a duplicate, so its description alone can change.
+            if (!context.AdItems.Any(x => x.Name == this.newItemTextBox.Text && x.Id != id))
             {
                 adItem.Name = this.newItemTextBox.Text;
                 adItem.Description = this.descriptionTextBox.Text;
@@ -393,7 +404,7 @@ public partial class FrmManageAdItems : Form
             this.SetFormStateAdNewItem();
             this.RefreshAdItemListing(this.filterComboBox.SelectedItem.ToString());
         }
-        catch (System.Data.Entity.Core.EntitySqlException ex)
+        catch (DbUpdateException ex)
         {
             MessageBox.Show(ex.Message);
         }

@@ -42,6 +42,13 @@ namespace AdvertsingProfitControl
             object sender,
             ListViewItemSelectionChangedEventArgs e)
         {
+            // A deselection leaves no supplier: emptying the name returns to register mode.
+            if (!e.IsSelected)
+            {
+                newSupplierTextBox.Text = String.Empty;
+                deleteSupplierButton.Enabled = false;
+                return;
+            }
             // Setting the name raises TextChanged, which enables the register button for a
             // non-empty name.
             newSupplierTextBox.Text = ((Supplier)e.Item.Tag).Name;
@@ -166,6 +173,15 @@ namespace AdvertsingProfitControl
                 if (supplier == null)
                 {
                     informationLabel.Text = "Failed to retrieve " + Environment.NewLine + "supplier ID.";
+                    return;
+                }
+                // Another supplier's name is refused, as in register mode.
+                if (db.Suppliers.Any(x => x.Name == newSupplierTextBox.Text && x.Id != id))
+                {
+                    MessageBox.Show("Supplier '" + newSupplierTextBox.Text + "' already exists.",
+                        "Duplicate Entry",
+                        MessageBoxButtons.OK,
+                        MessageBoxIcon.Exclamation);
                     return;
                 }
                 supplier.Name = newSupplierTextBox.Text;

@@ -44,6 +44,13 @@ namespace AdvertsingProfitControl {
 
         // Interaction Logic
         private void UpdateAdSpecialTextBoxes(object sender, ListViewItemSelectionChangedEventArgs e) {
+            // A deselection leaves no keyword: emptying the name returns to register mode.
+            if (!e.IsSelected) {
+                this.newAdSpecialTextBox.Text = string.Empty;
+                this.deleteAdSpecialButton.Enabled = false;
+                return;
+            }
+
             this.newAdSpecialTextBox.Text = ((AdSpecial)e.Item.Tag).Name;
             this.descriptionTextBox.Text = ((AdSpecial)e.Item.Tag).Description;
 
@@ -109,8 +116,8 @@ namespace AdvertsingProfitControl {
                 }
             }
             else {
-                // Update mode is entered only by selecting an item, so a selection is expected
-                // here.
+                // Update mode is entered only by selecting an item, and a deselection leaves it,
+                // so a selection is expected here.
                 ListViewItem selected = this.adSpecialsListBox.SelectedItems[0];
 
                 // The Tag entity came from another context, so the row is fetched again by Id in
@@ -171,7 +178,8 @@ namespace AdvertsingProfitControl {
         }
 
         private void deleteAdSpecialButton_Click(object sender, EventArgs e) {
-            // The delete button is enabled only by a selection and is disabled on every refresh.
+            // The delete button is enabled only by a selection and is disabled on every refresh
+            // and deselection.
             ListViewItem selected = this.adSpecialsListBox.SelectedItems[0];
             AdSpecial adSpecial = (AdSpecial)selected.Tag;
 

@@ -47,11 +47,44 @@ namespace AdvertsingProfitControl.Tests
                 Item(form, "adItemsListView", "Kiwi Fruit").Selected = true;
                 Ui.Field<TextBox>(form, "newItemTextBox").Text = "Kiwi Gold";
                 Ui.Call(form, "AddUpdateItem");
+                var kiwiGold = Item(form, "adItemsListView", "Kiwi Gold");
+                kiwiGold.Selected = true;
+                kiwiGold.Selected = false;
+                Assert.False(Ui.Field<Button>(form, "removeAdItemButton").Enabled);
+                Assert.False(Ui.Field<Button>(form, "addUpdateItemButton").Enabled);
+
+                kiwiGold.Selected = true;
+                Ui.Field<TextBox>(form, "descriptionTextBox").Text = "golden flesh";
+                Assert.Empty(Ui.Answer(() => Ui.Call(form, "AddUpdateItem")));
+                using (var context = new AdvertisingProfitControlDbContext())
+                    Assert.Equal("golden flesh", context.AdItems.Single(a => a.Name == "Kiwi Gold").Description);
+
                 Item(form, "adItemsListView", "Kiwi Gold").Selected = true;
                 Ui.Call(form, "RemoveSelectedAdItem");
 
                 using (var context = new AdvertisingProfitControlDbContext())
                     Assert.False(context.AdItems.Any(a => a.Name.StartsWith("Kiwi")));
+            }
+        }
+
+        [Fact]
+        public void RegisteredAdItemNamesAreTidied()
+        {
+            Database.Connect();
+            using (var form = new FrmManageAdItems())
+            {
+                form.Show();
+                foreach (var typed in new[] { "oat milk 2 oz", "coca-cola" })
+                {
+                    Ui.Field<TextBox>(form, "newItemTextBox").Text = typed;
+                    Ui.Call(form, "AddUpdateItem");
+                }
+
+                using (var context = new AdvertisingProfitControlDbContext())
+                {
+                    Assert.True(context.AdItems.Any(a => a.Name == "Oat Milk (2oz)"));
+                    Assert.True(context.AdItems.Any(a => a.Name == "Coca-Cola"));
+                }
             }
         }
 
@@ -134,6 +167,10 @@ namespace AdvertsingProfitControl.Tests
                 Ui.Field<TextBox>(form, "descriptionTextBox").Text = "dry goods";
                 Ui.Call(form, "registerSupplierButton_Click");
 
+                Item(form, "suppliersListBox", "Zeta Supply").Selected = true;
+                Ui.Field<TextBox>(form, "newSupplierTextBox").Text = "Old Mill";
+                Assert.Equal(new[] { "Duplicate Entry" }, Ui.Answer(() => Ui.Call(form, "registerSupplierButton_Click")));
+
                 Item(form, "suppliersListBox", "Old Mill").Selected = true;
                 Assert.Equal(new[] { "References to Old Mill Found" }, Ui.Answer(() => Ui.Call(form, "deleteSupplierButton_Click"), DialogResult.Yes));
 
@@ -171,7 +208,13 @@ namespace AdvertsingProfitControl.Tests
                 form.Show();
                 Ui.Field<TextBox>(form, "newAdSpecialTextBox").Text = "BOGO DEALS";
                 Assert.Equal(new[] { "Duplicate Entry" }, Ui.Answer(() => Ui.Call(form, "RegisterNewAdSpecial")));
-                Item(form, "adSpecialsListBox", "Bogo Deals").Selected = true;
+                var bogo = Item(form, "adSpecialsListBox", "Bogo Deals");
+                bogo.Selected = true;
+                bogo.Selected = false;
+                Assert.False(Ui.Field<Button>(form, "deleteAdSpecialButton").Enabled);
+                Assert.Equal("Register Ad Special", Ui.Field<Button>(form, "registerAdSpecialButton").Text);
+
+                bogo.Selected = true;
                 Ui.Call(form, "deleteAdSpecialButton_Click");
                 using (var context = new AdvertisingProfitControlDbContext())
                     Assert.False(context.AdSpecials.Any(a => a.Name == "Bogo Deals"));
