@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using AdvertsingProfitControl.Properties;
 using System.Drawing.Printing;
+using System.Globalization;
 
 namespace AdvertsingProfitControl
 {
@@ -51,7 +52,7 @@ namespace AdvertsingProfitControl
         {
             // The suffix follows the checked radio button, with centimetres taken when neither of
             // the other two is checked. With 27.94 and centimetres checked this stores "27.94cm",
-            // which ParseSetting splits back.
+            // with a '.' in any culture, which ParseSetting splits back.
             String unitType;
             if(apcPercentagesRadioButton.Checked)
             {
@@ -65,7 +66,7 @@ namespace AdvertsingProfitControl
                 unitType = "cm";
             }
 
-            Settings.Default.ApcReportWidth = apcReportWidthNumericUpDown.Value.ToString() + unitType;
+            Settings.Default.ApcReportWidth = apcReportWidthNumericUpDown.Value.ToString(CultureInfo.InvariantCulture) + unitType;
             Settings.Default.Save();
         }
 
@@ -90,7 +91,7 @@ namespace AdvertsingProfitControl
             {
                 unitType = "cm";
             }
-            Settings.Default.ApcReportHeight = apcReportHeightNumericUpDown.Value.ToString() + unitType;
+            Settings.Default.ApcReportHeight = apcReportHeightNumericUpDown.Value.ToString(CultureInfo.InvariantCulture) + unitType;
             Settings.Default.Save();
         }
 
@@ -195,12 +196,13 @@ namespace AdvertsingProfitControl
                     break;
             }
 
-            //Set the NumericUpDown's value to what's stored in Settings
-            apcReportWidthNumericUpDown.Text = splitWidthValue[0];
+            //Set the NumericUpDown's value to what's stored in Settings; the box reads the
+            //current culture's decimal separator
+            apcReportWidthNumericUpDown.Text = splitWidthValue[0].Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 
             //Do the same for the ApcReportHeight
             splitWidthValue = ParseSetting(Settings.Default.ApcReportHeight);
-            apcReportHeightNumericUpDown.Text = splitWidthValue[0];
+            apcReportHeightNumericUpDown.Text = splitWidthValue[0].Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
         }
 
         private void LoadWicSettings()
@@ -227,11 +229,11 @@ namespace AdvertsingProfitControl
             }
 
             //Set the NumericUpDown's value to what's stored in Settings
-            wicReportWidthNumericUpDown.Text = splitWidthValue[0];
+            wicReportWidthNumericUpDown.Text = splitWidthValue[0].Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 
             //Do the same for the WicReportHeight
             splitWidthValue = ParseSetting(Settings.Default.WicReportHeight);
-            wicReportHeightNumericUpDown.Text = splitWidthValue[0];
+            wicReportHeightNumericUpDown.Text = splitWidthValue[0].Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
         }
 
 
@@ -278,11 +280,11 @@ namespace AdvertsingProfitControl
                 // in = 63.5 cm, 11 in = 27.94 cm, 8 in = 20.32 cm.
                 apcReportWidthNumericUpDown.Minimum = 2.54M;
                 apcReportWidthNumericUpDown.Maximum = 63.5M;
-                apcReportWidthNumericUpDown.Text = "27.94";
+                apcReportWidthNumericUpDown.Value = 27.94M;
 
                 apcReportHeightNumericUpDown.Minimum = 2.54M;
                 apcReportHeightNumericUpDown.Maximum = 63.5M;
-                apcReportHeightNumericUpDown.Text = "20.32";
+                apcReportHeightNumericUpDown.Value = 20.32M;
                 frontPageUnitDetails.Text = "Units set to centimeters (" + apcReportWidthNumericUpDown.Minimum + " to " + apcReportWidthNumericUpDown.Maximum + " centimeters)";
             }
         }
@@ -325,11 +327,11 @@ namespace AdvertsingProfitControl
 
                 wicReportWidthNumericUpDown.Minimum = 2.54M;
                 wicReportWidthNumericUpDown.Maximum = 63.5M;
-                wicReportWidthNumericUpDown.Text = "20.32";
+                wicReportWidthNumericUpDown.Value = 20.32M;
 
                 wicReportHeightNumericUpDown.Minimum = 2.54M;
                 wicReportHeightNumericUpDown.Maximum = 63.5M;
-                wicReportHeightNumericUpDown.Text = "27.94";
+                wicReportHeightNumericUpDown.Value = 27.94M;
                 backPageUnitsDetailLabel.Text = "Units set to centimeters (" + wicReportWidthNumericUpDown.Minimum + " to " + wicReportWidthNumericUpDown.Maximum + " centimeters)";
             }
         }
@@ -409,7 +411,7 @@ namespace AdvertsingProfitControl
                 unitType = "cm";
             }
 
-            Settings.Default.WicReportWidth = wicReportWidthNumericUpDown.Value.ToString() + unitType;
+            Settings.Default.WicReportWidth = wicReportWidthNumericUpDown.Value.ToString(CultureInfo.InvariantCulture) + unitType;
             Settings.Default.Save();
         }
 
@@ -429,7 +431,7 @@ namespace AdvertsingProfitControl
                 unitType = "cm";
             }
 
-            Settings.Default.WicReportHeight = wicReportHeightNumericUpDown.Value.ToString() + unitType;
+            Settings.Default.WicReportHeight = wicReportHeightNumericUpDown.Value.ToString(CultureInfo.InvariantCulture) + unitType;
             Settings.Default.Save();
         }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using AdvertisingProfitControlData;
 using AdvertsingProfitControl.Properties;
@@ -242,6 +244,30 @@ namespace AdvertsingProfitControl.Tests
                 Assert.Equal("Legal", Ui.Field<ComboBox>(form, "paperKindComboBox").SelectedItem);
                 Assert.True(Ui.Field<RadioButton>(form, "apcInchesRadioButton").Checked);
                 Assert.Equal(9, Ui.Field<NumericUpDown>(form, "apcReportWidthNumericUpDown").Value);
+            }
+
+            // A culture with a decimal comma stores the size with a '.', and shows it again.
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (var form = new FrmReportSettings())
+                {
+                    form.Show();
+                    Ui.Field<RadioButton>(form, "wicCentimetersRadioButton").Checked = true;
+                    Ui.Field<NumericUpDown>(form, "wicReportWidthNumericUpDown").Value = 21.5M;
+                }
+                Settings.Default.Reload();
+                Assert.Equal("21.5cm", Settings.Default.WicReportWidth);
+                using (var form = new FrmReportSettings())
+                {
+                    form.Show();
+                    Assert.Equal(21.5M, Ui.Field<NumericUpDown>(form, "wicReportWidthNumericUpDown").Value);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
     }
