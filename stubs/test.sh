@@ -6,8 +6,9 @@ cd "$(dirname "$0")/.."
 export MONO_IOMAP=all LANG=en_US.UTF-8
 dotnet build AdvertisingProfitControl.sln
 export APC_SQL_DATA="$(mktemp -d /tmp/apc-test-data.XXXXXX)"
-# The program's log and backup folders and its saved settings go to a scratch home of the run.
-export XDG_DATA_HOME="$APC_SQL_DATA/data-home" XDG_CONFIG_HOME="$APC_SQL_DATA/config-home"
+# The program's log and backup folders and its saved settings go to a scratch home of the run,
+# and Mono's machine registry, which the login window reads, to a scratch folder.
+export XDG_DATA_HOME="$APC_SQL_DATA/data-home" XDG_CONFIG_HOME="$APC_SQL_DATA/config-home" MONO_REGISTRY_PATH="$APC_SQL_DATA/registry"
 source stubs/standins.sh
 export PATH="$PWD/stubs/explorer:$PATH" EXPLORER_LOG="$APC_SQL_DATA/explorer.log"
 mkdir -p "$HOME/Desktop"

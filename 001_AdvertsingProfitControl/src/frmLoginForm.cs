@@ -34,8 +34,9 @@ namespace AdvertsingProfitControl
         {
             InitializeComponent();
 
-            // Only a newly created folder gets this rule: Everyone may read, write and delete,
-            // inherited by its files and subfolders. An existing folder keeps its permissions.
+            // Only a newly created folder gets this rule: processes that run as a service, such as
+            // SQL Server writing the backups, may read, write and delete, inherited by its files and
+            // subfolders; other users may not. An existing folder keeps its permissions.
             if (!Directory.Exists(Backup.DefaultBackupLocation))
             {
                 Directory.CreateDirectory(Backup.DefaultBackupLocation);
@@ -44,7 +45,7 @@ namespace AdvertsingProfitControl
                 try
                 {
                     var security = Directory.GetAccessControl(Backup.DefaultBackupLocation);
-                    var sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                    var sid = new SecurityIdentifier(WellKnownSidType.ServiceSid, null);
                     security.AddAccessRule(new FileSystemAccessRule(sid,
                         FileSystemRights.ReadData | FileSystemRights.WriteData | FileSystemRights.AppendData |
                         FileSystemRights.ReadExtendedAttributes | FileSystemRights.WriteExtendedAttributes |
@@ -65,15 +66,15 @@ namespace AdvertsingProfitControl
 
             using (RegistryKey localKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, registryView))
             {
-                var subKey = localKey.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\Instance Names\SQL",
-                    false);
-                if (subKey != null)
-                    foreach (var valueName in subKey.GetValueNames())
-                    {
-                        // Each value name is an instance name; on machine PC1 a value SQLEXPRESS
-                        // becomes "PC1\SQLEXPRESS".
-                        serverNameComboBox.Items.Add(Environment.MachineName + "\\" + valueName);
-                    }
+                using (var subKey = localKey.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\Instance Names\SQL",
+                    false))
+                    if (subKey != null)
+                        foreach (var valueName in subKey.GetValueNames())
+                        {
+                            // Each value name is an instance name; on machine PC1 a value SQLEXPRESS
+                            // becomes "PC1\SQLEXPRESS", and the default instance MSSQLSERVER is "PC1".
+                            serverNameComboBox.Items.Add(valueName == "MSSQLSERVER" ? Environment.MachineName : Environment.MachineName + "\\" + valueName);
+                        }
             }
 
             // This runs before the TextChanged handler is attached, so the initial fill leaves the

@@ -1,7 +1,9 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using AdvertisingProfitControlData;
 using AdvertsingProfitControl.Properties;
+using Microsoft.Win32;
 using Xunit;
 
 namespace AdvertsingProfitControl.Tests
@@ -18,6 +20,32 @@ namespace AdvertsingProfitControl.Tests
                 Assert.Equal(Settings.Default.DefaultServer, serverName.Text);
                 Assert.NotNull(form.Icon);
                 Assert.NotNull(form.MainMenuStrip);
+            }
+        }
+
+        [Fact]
+        public void InstalledSqlServerInstancesAreOfferedByName()
+        {
+            var view = Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32;
+            using (var machine = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, view))
+            {
+                using (var instances = machine.CreateSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\Instance Names\SQL"))
+                {
+                    instances.SetValue("MSSQLSERVER", "MSSQL15.MSSQLSERVER");
+                    instances.SetValue("SQLEXPRESS", "MSSQL15.SQLEXPRESS");
+                }
+                try
+                {
+                    using (var form = new FrmLoginForm())
+                    {
+                        var offered = ((ComboBox)form.Controls["serverNameComboBox"]).Items.Cast<string>();
+                        Assert.Equal(new[] { Environment.MachineName, Environment.MachineName + "\\SQLEXPRESS" }, offered.OrderBy(s => s.Length));
+                    }
+                }
+                finally
+                {
+                    machine.DeleteSubKeyTree(@"SOFTWARE\Microsoft\Microsoft SQL Server");
+                }
             }
         }
 
