@@ -100,10 +100,14 @@ namespace AdvertsingProfitControl
             }
 
             // With no index, ReadSelectedFile reads node 0, so it runs only when the list has
-            // entries.
+            // entries; an empty list shows no file.
             if (fileListTreeView.Nodes.Count > 0)
             {
                 ReadSelectedFile();
+            }
+            else
+            {
+                selectedFileNameLabel.Text = friendlyViewTextBox.Text = rawViewTextBox.Text = string.Empty;
             }
         }
 

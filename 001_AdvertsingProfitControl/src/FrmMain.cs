@@ -182,6 +182,9 @@ namespace AdvertsingProfitControl
             if (activeDate == null) return;
             //load database entry which equals active date
             if (activeDate.EndingDate == _currentActiveDate) return;
+            // Set here as well: when the calendar already shows the added date, LoadDate's
+            // selection raises no DateChanged.
+            _currentActiveDate = activeDate.EndingDate;
             LoadDate(activeDate.EndingDate);
         }
 
@@ -536,6 +539,7 @@ namespace AdvertsingProfitControl
                 _lazyPageCounter = 0;
                 e.HasMorePages = false;
             }
+            img.Dispose();
         }
 
         /// <summary>
@@ -756,9 +760,9 @@ namespace AdvertsingProfitControl
             LoadWeeklySales(dateRecord);
             LoadTaxable(dateRecord);
             LoadCostAnalysis(dateRecord);
-            // Every load recomputes the profit analysis at 0.30, independent of the value last
-            // chosen through the shrink link.
-            CalculateProfitAnalysis(0.30M);
+            // Every load recomputes the profit analysis with the shrink the link shows, 30 % until
+            // another value is chosen through it.
+            CalculateProfitAnalysis((decimal)int.Parse(shrinkLinkLabel.Text.Split(' ')[1].Replace("%", "")) / 100);
             CalculateGrossProfit();
 
             monthCalendar.BoldedDates =

@@ -69,9 +69,9 @@ namespace AdvertsingProfitControl
                 {
                     // No XML declaration is written, so each entry is a bare Log element.
                     xmlWriter.WriteStartElement("Log");
-                    // The "g" format uses the current culture's short date and short time, so
-                    // seconds are dropped.
-                    xmlWriter.WriteElementString("Date", log.Date.ToString("g"));
+                    // The sortable "s" format, such as 2026-12-15T09:30:00, is the one that
+                    // ReadLogFile's XmlSerializer reads back.
+                    xmlWriter.WriteElementString("Date", log.Date.ToString("s"));
                     xmlWriter.WriteElementString("Level", log.Level.ToString());
                     xmlWriter.WriteElementString("Source", log.Source);
                     xmlWriter.WriteElementString("Message", log.Message);
@@ -102,14 +102,17 @@ namespace AdvertsingProfitControl
                 }
                 logFilePath = LogFolderPath + "information.log";   
             }
-            XmlSerializer ser = new XmlSerializer(typeof(List<Log>));
-            FileStream fileStream = new System.IO.FileStream(logFilePath, System.IO.FileMode.Open);
-            System.IO.StreamReader reader = new System.IO.StreamReader(fileStream, Encoding.UTF8);
-            // Document type declarations raise an error instead of being processed.
-            XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
-            XmlReader xmlReader = XmlReader.Create(reader, settings);
-            oldLogs = (List<Log>)ser.Deserialize(xmlReader);
-            fileStream.Close();
+            // The file holds one bare Log element per entry, as WriteLog appends them.
+            XmlSerializer ser = new XmlSerializer(typeof(Log));
+            using (FileStream fileStream = new System.IO.FileStream(logFilePath, System.IO.FileMode.Open))
+            {
+                System.IO.StreamReader reader = new System.IO.StreamReader(fileStream, Encoding.UTF8);
+                // Document type declarations raise an error instead of being processed.
+                XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null, ConformanceLevel = ConformanceLevel.Fragment };
+                XmlReader xmlReader = XmlReader.Create(reader, settings);
+                while (xmlReader.IsStartElement("Log"))
+                    oldLogs.Add((Log)ser.Deserialize(xmlReader));
+            }
             return oldLogs;
         }
     }

@@ -58,6 +58,7 @@ namespace AdvertsingProfitControl.Tests
         {
             Database.Connect();
             var week = Weeks.Create(new DateTime(2029, 2, 3)).EndingDate;
+            var sameFiguresWeek = Weeks.Create(new DateTime(2029, 2, 10)).EndingDate;
             using (var form = Open(week))
             {
                 var link = Ui.Field<LinkLabel>(form, "shrinkLinkLabel");
@@ -70,7 +71,37 @@ namespace AdvertsingProfitControl.Tests
 
                 Assert.Equal(new[] { "Change Shrink Value" }, windows);
                 Assert.StartsWith("Assuming 25% Shrink", link.Text);
-                Assert.NotEqual(before, Label(form, "totalProfitReturnFromRemaingLabel"));
+                var after = Label(form, "totalProfitReturnFromRemaingLabel");
+                Assert.NotEqual(before, after);
+
+                // Another week is computed with the shrink that the link shows.
+                Ui.Field<MonthCalendar>(form, "monthCalendar").SetDate(sameFiguresWeek);
+                Application.DoEvents();
+                Assert.Equal("Loaded " + sameFiguresWeek.ToString("d"), Label(form, "dateTimeGroupBox"));
+                Assert.Equal(after, Label(form, "totalProfitReturnFromRemaingLabel"));
+            }
+        }
+
+        [Fact]
+        public void AddingTheWeekPickedOnTheCalendarMakesItTheActiveWeek()
+        {
+            Database.Connect();
+            var picked = new DateTime(2040, 1, 7);
+            using (var form = new FrmMain(true))
+            {
+                form.Show();
+                Ui.Field<MonthCalendar>(form, "monthCalendar").SetDate(picked);
+                Application.DoEvents();
+                Ui.Answer(() => Ui.Call(form, "DisplayNewRecordForm"), respond: dialog =>
+                {
+                    Weeks.Create(picked);
+                    dialog.Close();
+                });
+                Assert.Equal("Loaded " + picked.ToString("d"), Label(form, "dateTimeGroupBox"));
+
+                Ui.Answer(() => Ui.Call(form, "ClearCurrentRecord"), DialogResult.Yes);
+                using (var context = new AdvertisingProfitControlDbContext())
+                    Assert.False(context.WeekEndingDates.Any(w => w.EndingDate == picked));
             }
         }
 
@@ -143,6 +174,7 @@ namespace AdvertsingProfitControl.Tests
                     dialog.Close();
                 });
                 Assert.NotNull(viewer);
+                Assert.Contains(new Logger().ReadLogFile(), log => log.Message == message && log.Level == AdvertisingProfitControlData.Model.Level.Info);
 
                 Ui.Call(form, "ExitProgram");
                 Assert.False(form.Visible);
