@@ -382,7 +382,8 @@ namespace AdvertsingProfitControl
         private void DisplayRowNumbers(object sender, DataGridViewRowsAddedEventArgs e)
         {
             DataGridView dataGridView = (DataGridView)sender;
-            dataGridView.Rows[e.RowIndex].HeaderCell.Value = (e.RowIndex + 1).ToString();
+            for (int i = e.RowIndex; i < e.RowIndex + e.RowCount; i++)
+                dataGridView.Rows[i].HeaderCell.Value = (i + 1).ToString();
         }
 
         private void OnRowRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
@@ -605,6 +606,8 @@ namespace AdvertsingProfitControl
                 {
                     addThisUi.Add(adItem);
                 }
+                // The grid reuses one editing control, so the handler is attached once.
+                input.KeyDown -= AutoText_KeyPress;
                 input.KeyDown += AutoText_KeyPress;
                 _CustomAdItemCollection = addThisUi;
                 input.AutoCompleteMode = AutoCompleteMode.Suggest;
@@ -679,6 +682,8 @@ namespace AdvertsingProfitControl
                     if (projectionsDataGridView.RowCount == actualSalesDataGridView.RowCount)
                     {
                         var cellValue = projectionsDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString();
+                        // The mirror row still holds the renamed row's old name, which is released below.
+                        _gLastAdItemEntered = actualSalesDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString();
                         actualSalesDataGridView.Rows[e.RowIndex].Cells[0].Value = cellValue;
                         actualSalesDataGridView.RefreshEdit();
 
@@ -693,8 +698,7 @@ namespace AdvertsingProfitControl
                     }
                     else
                     {
-                        // A new row is being mirrored. Its name is remembered so that a later
-                        // rename of the same row can release this name from _gUsedAdItems.
+                        // A new row is being mirrored.
                         _gLastAdItemEntered = projectionsDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString();
                         if (tempRow.GetRowAttribute(projectionsDataGridView.Rows[e.RowIndex]) == RowParser.RowAttribute.MemberRow || tempRow.GetRowAttribute(projectionsDataGridView.Rows[e.RowIndex]) == RowParser.RowAttribute.AdSpecialRow)
                         {
@@ -788,6 +792,7 @@ namespace AdvertsingProfitControl
                     if (actualSalesDataGridView.RowCount == projectionsDataGridView.RowCount)
                     {
                         var cellValue = actualSalesDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString();
+                        _gLastAdItemEntered = projectionsDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString();
                         projectionsDataGridView.Rows[e.RowIndex].Cells[0].Value = cellValue;
                         projectionsDataGridView.RefreshEdit();
 
@@ -973,7 +978,7 @@ namespace AdvertsingProfitControl
         {
             RowParser rowParser = new RowParser();
             
-            if (rowParser.GetRowAttribute(dataGridView.Rows[startingIndex]) != RowParser.RowAttribute.AdSpecialRow)
+            if (rowParser.GetRowAttribute(dataGridView.Rows[startingIndex]) == RowParser.RowAttribute.AdSpecialRow)
             {
                 _gAdSpecialIndex = startingIndex;
                 dataGridView.Rows[startingIndex].DefaultCellStyle.BackColor = Color.Silver;
@@ -1114,7 +1119,7 @@ namespace AdvertsingProfitControl
                             adHeaderIndex = 0;
                             dataGridView.Rows[0].DefaultCellStyle.BackColor = Color.LightGray;
                             dataGridView.Rows[count + 1].DefaultCellStyle.BackColor = Color.LightBlue;
-                            logMessage += string.Format("Group {0} created with the header row 1 and the following row member(s): {1}", adGroup, count + 2);
+                            logMessage += string.Format("Group {0} created with the header row 1 and the following row member(s): {1}", ++adGroup, count + 2);
                         }
                         else
                         {

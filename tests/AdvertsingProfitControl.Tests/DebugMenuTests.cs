@@ -20,6 +20,8 @@ namespace AdvertsingProfitControl.Tests
                 var windows = Ui.Answer(() => RecordTests.TypeCells(projections, 2, 0, "green grapes", "lots"));
 
                 Assert.Equal(new[] { "Invalid Characters Detected" }, windows);
+                Assert.NotEqual(System.Drawing.Color.Silver, projections.Rows[0].DefaultCellStyle.BackColor);
+                Assert.NotEqual(System.Drawing.Color.Silver, projections.Rows[2].DefaultCellStyle.BackColor);
                 Assert.Equal(new object[] { "Red Apples", "Weekly Deals", "Green Grapes" },
                     projections.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value));
                 Assert.Equal(new object[] { "Red Apples", "Weekly Deals", "Green Grapes" },
