@@ -111,7 +111,8 @@ using System; using System.Collections.Generic; using System.Drawing; using Syst
  _usedAdItems[0].Remove(rowToBeMovedCellValue.ToString());
  _usedAdItems[1].Add(rowToBeMovedCellValue.ToString());
  _adSpecialIndex--;
- } else if (_rowIndexFromMouseDown > _adSpecialIndex && _rowIndexOfItemUnderMouseToDrop < _adSpecialIndex) {
+ // Dropping a group item on the header row puts it above the header, so it leaves the group too.
+ } else if (_rowIndexFromMouseDown > _adSpecialIndex && _rowIndexOfItemUnderMouseToDrop <= _adSpecialIndex) {
  if (_usedAdItems[0].Contains<object>(rowToBeMovedCellValue)) {
  MessageBox.Show("The group outside of the ad special group already contains the ad item " + rowToBeMovedCellValue + ".", "Duplicate Ad Items Not Allowed", MessageBoxButtons.OK, MessageBoxIcon.Hand); return; }
 

@@ -142,11 +142,10 @@ namespace AdvertsingProfitControl
 							MessageBoxButtons.YesNo);
 					if (answer == DialogResult.Yes)
 					{
-						// This branch uses int.Parse, so an unparsable key in any of the three
-						// grids throws here instead of falling back to 0.
-						int projectionEntryField = int.Parse(projectionsDataGridView.Rows[currentRowIndex].Cells[0].EditedFormattedValue.ToString());
-						int inventoryEntryField = int.Parse(inventoryDataGridView.Rows[currentRowIndex].Cells[0].EditedFormattedValue.ToString());
-						int actualSalesEntryField = int.Parse(actualSalesDataGridView.Rows[currentRowIndex].Cells[0].EditedFormattedValue.ToString());
+						// As above, a grid with no key at this index passes 0.
+						int.TryParse(projectionsDataGridView.Rows[currentRowIndex].Cells[0].EditedFormattedValue.ToString(), out var projectionEntryField);
+						int.TryParse(inventoryDataGridView.Rows[currentRowIndex].Cells[0].EditedFormattedValue.ToString(), out var inventoryEntryField);
+						int.TryParse(actualSalesDataGridView.Rows[currentRowIndex].Cells[0].EditedFormattedValue.ToString(), out var actualSalesEntryField);
 						if (DeleteApcRow(projectionEntryField, inventoryEntryField, actualSalesEntryField))
 						{
 							informationLabel.Text = "Successfully removed row " + (currentRowIndex + 1) + " from the database.";
@@ -217,11 +216,12 @@ namespace AdvertsingProfitControl
 								}
 								else
 								{
-									// If a delete fails partway, the handlers stay detached
-									// because the return comes before they are reattached below.
-									e.Cancel = true;
+									// If a delete fails partway, the rows from that one down stay
+									// and the loop stops. The Ad Special row, which has no key, went
+									// on the first pass, so the code below still reattaches the
+									// handlers and clears the special index.
 									MessageBox.Show("Failed to delete " + viewBeingEdited.Rows[currentRowIndex].Cells[1].EditedFormattedValue + " from the database.", "Failed to Update Database");
-									return;
+									break;
 								}
 							}
 						}
@@ -483,20 +483,12 @@ namespace AdvertsingProfitControl
 												MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
 										if (warning == DialogResult.Yes)
 										{
-											// int.Parse throws if any of the three grids holds a
-											// non-numeric key in column 0 at this index.
-											if (
-												!DeleteApcRow(
-														int.Parse(
-																projectionsDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue
-																		.ToString()),
-														int.Parse(
-																inventoryDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue
-																		.ToString()),
-														int.Parse(
-																actualSalesDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue
-																		.ToString())
-														))
+											// A grid with no key at this index passes 0, which
+											// DeleteApcRow skips.
+											int.TryParse(projectionsDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString(), out var projectionId);
+											int.TryParse(inventoryDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString(), out var inventoryId);
+											int.TryParse(actualSalesDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString(), out var actualSalesId);
+											if (!DeleteApcRow(projectionId, inventoryId, actualSalesId))
 											{
 												MessageBox.Show("Failed to delete '" + _beginningCellValue +
 																"' from the database, cannot replace ad item with " + cell + "'.",
@@ -611,8 +603,9 @@ namespace AdvertsingProfitControl
 				//Convert prices into price float, and change the markings to 'cost' to '$'
 				case 3:
 					// This accepts a quantity over a price with optional spaces and $, such as "3
-					// / $5". Only the start of the text has to match.
-					var priceFormat = new Regex(@"^\d+( *)?/( *)?\${0,1}?\d+(\.\d+)?", RegexOptions.IgnoreCase);
+					// / $5". The whole text has to match, so a price followed by other characters
+					// is checked as a number below.
+					var priceFormat = new Regex(@"^\d+( *)?/( *)?\${0,1}?\d+(\.\d+)?( *)$", RegexOptions.IgnoreCase);
 
 					if (
 						priceFormat.IsMatch(
@@ -730,6 +723,8 @@ namespace AdvertsingProfitControl
 					MessageBox.Show("An ad item is required.", "No Ad Item Specified");
 					projectionsDataGridView.Rows[e.RowIndex].Cells[1].Selected = true;
 					e.Cancel = true;
+					// Nothing is copied to the other grids from a row without an ad item.
+					return;
 				}
 				// if this data was imported from excel i.e., there exists a difference
 				// between one or all of the data tables 

@@ -258,13 +258,13 @@ namespace AdvertsingProfitControl
                                         var ask = MessageBox.Show("Performing this operation will clear '" + _beginningCellValue + "' from the database. Do you wish to continue?", "Delete " + _beginningCellValue, MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                                         if (ask == DialogResult.Yes)
                                         {
-                                            // A true result from DeleteApcRow is handled as a
-                                            // failed delete. The edit is cancelled, so the cell
-                                            // keeps the new text while the other tables stay
-                                            // unchanged.
-                                            if (DeleteApcRow(int.Parse(projectionsDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString()),
-                                                int.Parse(inventoryDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString()),
-                                                int.Parse(actualSalesDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString())) == true)
+                                            // A failed delete cancels the edit, so the cell keeps
+                                            // the new text while the other tables stay unchanged.
+                                            // A grid with no key at this index passes 0.
+                                            int.TryParse(projectionsDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString(), out var projectionId);
+                                            int.TryParse(inventoryDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString(), out var inventoryId);
+                                            int.TryParse(actualSalesDataGridView.Rows[e.RowIndex].Cells[0].EditedFormattedValue.ToString(), out var actualSalesId);
+                                            if (DeleteApcRow(projectionId, inventoryId, actualSalesId) == false)
                                             {
                                                 MessageBox.Show("Failed to delete '" + _beginningCellValue + "' from the database, cannot replace ad item with " + value + "'.", "Failed to Update Row", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                                 e.Cancel = true;
@@ -295,9 +295,9 @@ namespace AdvertsingProfitControl
                                     _usedAdItems[0].Remove(_beginningCellValue);
 
                                     // Transfer all the 'used items' until the special marker to the second list collection
-                                    for (int u = e.RowIndex + 1; u < _usedAdItems[0].Count; u++)
+                                    while (e.RowIndex + 1 < _usedAdItems[0].Count)
                                     {
-                                        _usedAdItems[1].Add(_usedAdItems[0][u]);
+                                        _usedAdItems[1].Add(_usedAdItems[0][e.RowIndex + 1]);
                                         _usedAdItems[0].RemoveAt(e.RowIndex + 1);
                                     }
 
@@ -453,14 +453,15 @@ namespace AdvertsingProfitControl
                 return;
             }
 
-            // A blank ad item marks the row header as an error and cancels leaving the row. The
-            // checks below still run.
+            // A blank ad item marks the row header as an error and cancels leaving the row. Nothing
+            // is copied to the other grids from it.
             if (Regex.Replace(inventoryDataGridView.Rows[e.RowIndex].Cells[1].EditedFormattedValue.ToString(), "\\s+", string.Empty) == string.Empty)
             {
                 inventoryDataGridView.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.RowError;
                 MessageBox.Show("An ad item is required.", "No Ad Item Specified");
                 inventoryDataGridView.Rows[e.RowIndex].Cells[1].Selected = true;
                 e.Cancel = true;
+                return;
             }
 
             // Check for differences in the two records. Currently sometime the two records are out of sync.

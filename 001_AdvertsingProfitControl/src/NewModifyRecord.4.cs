@@ -32,6 +32,8 @@ namespace AdvertsingProfitControl
                 MessageBox.Show("An ad item is required.", "No Ad Item Specified");
                 actualSalesDataGridView.Rows[e.RowIndex].Cells[1].Selected = true;
                 e.Cancel = true;
+                // Nothing is copied to the other tables from a row without an ad item.
+                return;
             }
 
             // If actual sales leads either other table by more than one row, the tables are out of

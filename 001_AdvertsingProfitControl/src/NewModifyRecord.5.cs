@@ -566,8 +566,8 @@ namespace AdvertsingProfitControl
                         // new row.
                         projectionsDataGridView.Rows.Insert(row - 1, new object[0]);
                     }
-                    else if (projectionsDataGridView.Rows[row].Cells[(int)ProjectionsColumns.Product].EditedFormattedValue !=
-                        dataGridView.Rows[row].Cells[(int)ProjectionsColumns.Product].EditedFormattedValue)
+                    else if (!Equals(projectionsDataGridView.Rows[row].Cells[(int)ProjectionsColumns.Product].EditedFormattedValue,
+                        dataGridView.Rows[row].Cells[(int)ProjectionsColumns.Product].EditedFormattedValue))
                     {
                         projectionsDataGridView.Rows.Add();
                     }
@@ -603,8 +603,8 @@ namespace AdvertsingProfitControl
                     {
                         inventoryDataGridView.Rows.Insert(row - 1, new object[0]);
                     }
-                    else if (inventoryDataGridView.Rows[row].Cells[(int)InventoryColumns.Product].EditedFormattedValue !=
-                        dataGridView.Rows[row].Cells[(int)InventoryColumns.Product].EditedFormattedValue)
+                    else if (!Equals(inventoryDataGridView.Rows[row].Cells[(int)InventoryColumns.Product].EditedFormattedValue,
+                        dataGridView.Rows[row].Cells[(int)InventoryColumns.Product].EditedFormattedValue))
                     {
                         inventoryDataGridView.Rows.Add();
                     }
@@ -625,8 +625,8 @@ namespace AdvertsingProfitControl
                     {
                         actualSalesDataGridView.Rows.Insert(row - 1, new object[0]);
                     }
-                    else if (actualSalesDataGridView.Rows[row].Cells[(int)ProjectionsColumns.Product].EditedFormattedValue !=
-                        dataGridView.Rows[row].Cells[(int)ProjectionsColumns.Product].EditedFormattedValue)
+                    else if (!Equals(actualSalesDataGridView.Rows[row].Cells[(int)ProjectionsColumns.Product].EditedFormattedValue,
+                        dataGridView.Rows[row].Cells[(int)ProjectionsColumns.Product].EditedFormattedValue))
                     {
                         actualSalesDataGridView.Rows.Add();
                     }

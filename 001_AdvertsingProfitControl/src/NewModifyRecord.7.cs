@@ -213,8 +213,9 @@ namespace AdvertsingProfitControl
             SaveCostAnalysis(metricsDate);
             SaveComments(metricsDate);
 
-            //Since we are saving all of the records, the form is no longer dirty.
-            _isFormDirty = false;
+            // The form stays dirty when the projections, inventory and actual sales were rolled
+            // back, so closing still asks to save them.
+            _isFormDirty = !successfulUpdateOutcome;
             addRecordButton.Text = "Update Record";
             Text = "Modify Record (Current Record: " + _currentActiveDate.ToShortDateString() + ")";
             _isModifyingRecord = true;
@@ -405,7 +406,7 @@ namespace AdvertsingProfitControl
                     scope.Complete();
 
                 }
-                catch (DbUpdateException ex)
+                catch (System.Data.DataException ex)
                 {
                     // Entity Framework nests the provider error one or two levels down, so both
                     // inner messages are logged.
@@ -420,9 +421,9 @@ namespace AdvertsingProfitControl
                     }
 
                     // Each table reports a failure through this exception so that SaveRecords can
-                    // show one message covering all three tables. Any exception other than
-                    // DbUpdateException, such as a decimal.Parse FormatException, is not caught
-                    // here.
+                    // show one message covering all three tables. A save that the database or the
+                    // model's checks refuse is caught here; other exceptions, such as a
+                    // decimal.Parse FormatException, are not.
                     throw new TransactionAbortedException("Failed to update Projections." + Environment.NewLine +
                                                           "Updates to Inventory aborted." + Environment.NewLine +
                                                           "Updates to Actual Sales aborted." + Environment.NewLine);
@@ -586,7 +587,7 @@ namespace AdvertsingProfitControl
                     scope.Complete();
 
                 }
-                catch (DbUpdateException ex)
+                catch (System.Data.DataException ex)
                 {
                     if (ex.InnerException != null)
                     {
@@ -764,7 +765,7 @@ namespace AdvertsingProfitControl
                     scope.Complete();
 
                 }
-                catch (DbUpdateException ex)
+                catch (System.Data.DataException ex)
                 {
                     if (ex.InnerException != null)
                     {

@@ -161,13 +161,15 @@ namespace AdvertsingProfitControl
                     }
 
                     // Without Complete the scope rolls back on dispose, including suppliers added
-                    // earlier in the loop.
+                    // earlier in the loop. Disposing here commits inside the try, so a failed commit
+                    // reaches the recovery below, which then reads what the database kept.
                     ts.Complete();
+                    ts.Dispose();
                 }
-                catch (TransactionAbortedException ax)
+                catch (Exception ax) when (ax is TransactionAbortedException || ax is System.Data.DataException)
                 {
-                    // Only TransactionAbortedException is handled here. Other exceptions leave
-                    // this method after the scope has rolled back.
+                    // A failed commit, and a save that the database or the model's checks refuse,
+                    // are handled here.
                     informationLabel.Text += "Failed to update Invoices." + Environment.NewLine;
                     if (ax.InnerException != null)
                     {
@@ -316,12 +318,13 @@ namespace AdvertsingProfitControl
                     // section as changed.
                     isWeeklySalesDirtyCheckBox.Checked = false;
                     informationLabel.Text += "Updated Weekly Sales." + Environment.NewLine;
-                    // The Tag and the checkbox are set before Complete, so they already show a
-                    // saved state when the commit happens.
+                    // The Tag and the checkbox are set before Complete; a failed commit reaches the
+                    // catch, which marks the section for saving again.
                     ts.Complete();
+                    ts.Dispose();
 
                 }
-                catch (TransactionAbortedException ax)
+                catch (Exception ax) when (ax is TransactionAbortedException || ax is System.Data.DataException)
                 {
                     // The error label is overwritten and shows only the latest failure. The
                     // information label keeps all of them.
@@ -446,9 +449,10 @@ namespace AdvertsingProfitControl
                     isTaxableDirtyCheckBox.Checked = false;
                     informationLabel.Text += "Updated Taxable." + Environment.NewLine;
                     ts.Complete();
+                    ts.Dispose();
 
                 }
-                catch (TransactionAbortedException ax)
+                catch (Exception ax) when (ax is TransactionAbortedException || ax is System.Data.DataException)
                 {
                     errorLabel.Text = "Failed to update Taxable.";
                     informationLabel.Text += "Failed to update Taxable."+ Environment.NewLine;
@@ -545,9 +549,10 @@ namespace AdvertsingProfitControl
                     isCostAnalysisDirtyCheckBox.Checked = false;
                     informationLabel.Text += "Updated Cost Analysis." + Environment.NewLine;
                     ts.Complete();
+                    ts.Dispose();
 
                 }
-                catch (TransactionAbortedException ax)
+                catch (Exception ax) when (ax is TransactionAbortedException || ax is System.Data.DataException)
                 {
                     errorLabel.Text = "Failed to update Cost Analysis.";
                     informationLabel.Text += "Failed to update Cost Analysis." + Environment.NewLine;
@@ -617,9 +622,10 @@ namespace AdvertsingProfitControl
                     isCommentDirtyCheckBox.Checked = false;
                     informationLabel.Text += "Updated Comments." + Environment.NewLine;
                     ts.Complete();
+                    ts.Dispose();
 
                 }
-                catch (TransactionAbortedException ax)
+                catch (Exception ax) when (ax is TransactionAbortedException || ax is System.Data.DataException)
                 {
                     errorLabel.Text = "Failed to update Comments.";
                     informationLabel.Text += "Failed to update Comments." + Environment.NewLine;
@@ -788,8 +794,9 @@ namespace AdvertsingProfitControl
                     }
                 }
 
-                // At this point sb contains the number part which we need
-                totalDouble = Double.Parse(sb.ToString());
+                // At this point sb contains the number part which we need. Text that does not
+                // begin with a digit leaves cell 7 unchanged.
+                if (!double.TryParse(sb.ToString(), out totalDouble)) return;
                 salesTableRow.Cells[7].Value = (totalDouble*nbDistribution).ToString("N");
             }
         }

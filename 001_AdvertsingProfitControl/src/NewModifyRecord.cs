@@ -350,8 +350,9 @@ namespace AdvertsingProfitControl
             // Cast object.
             DataGridView grid = (DataGridView)sender;
 
-            // Set row number.
-            grid.Rows[e.RowIndex].HeaderCell.Value = (e.RowIndex + 1).ToString();
+            // Set the row numbers of every row added.
+            for (var i = e.RowIndex; i < e.RowIndex + e.RowCount; i++)
+                grid.Rows[i].HeaderCell.Value = (i + 1).ToString();
         }
 
         #region Row Movement Event Handles
@@ -500,6 +501,8 @@ namespace AdvertsingProfitControl
                 }
 
                 // Handle in edit special key commands.
+                // The grid reuses one editing TextBox, so the handler is attached once.
+                if (currentControl != null) currentControl.KeyDown -= ChangeAutoCompleteListOnKeyCombo;
                 if (currentControl != null) currentControl.KeyDown += ChangeAutoCompleteListOnKeyCombo;
 
                 // Save collection for future revision.
@@ -814,9 +817,13 @@ namespace AdvertsingProfitControl
             // Always return.
             if (currentControl == null) return;
 
-            // Conditionally define autocomplete on edit.
+            // Conditionally define autocomplete on edit. The grid reuses one editing TextBox, so
+            // the other columns turn the suggestions off again.
             if (!(e.Control is DataGridViewTextBoxEditingControl) || !(grid.CurrentCell.ColumnIndex == 2))
+            {
+                currentControl.AutoCompleteMode = AutoCompleteMode.None;
                 return;
+            }
 
             // Display control.
             currentControl.AutoCompleteMode = AutoCompleteMode.Suggest;

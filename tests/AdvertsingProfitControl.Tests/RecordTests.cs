@@ -209,5 +209,94 @@ namespace AdvertsingProfitControl.Tests
                 Assert.Equal("Eggs", context.ActualSales.Single(a => a.FkDateId == week.Id && a.RowPosition == 5).AdItem.Name);
             }
         }
+        [Fact]
+        public void AnItemRowWithoutItsAdItemIsNotSavedAndTheFormStillAsksToSave()
+        {
+            Database.Connect();
+            var week = Weeks.Create(new DateTime(2025, 5, 3));
+            using (var form = new NewModifyRecord(week.EndingDate))
+            {
+                form.Show();
+                var projections = Ui.Field<DataGridView>(form, "projectionsDataGridView");
+                Assert.Equal(new[] { "No Ad Item Specified" }, Ui.Answer(() => TypeRow(projections, 4, null, "6")).Distinct());
+
+                Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
+                Assert.StartsWith("Failed to update Projections.", Ui.Field<Label>(form, "informationLabel").Text);
+                Assert.Equal(new[] { "Save Changes" }, Ui.Answer(form.Close, DialogResult.No));
+            }
+            using (var context = new AdvertisingProfitControlDbContext())
+                Assert.Equal(3, context.Projections.Count(p => p.FkDateId == week.Id));
+        }
+
+        [Fact]
+        public void AnInvoiceWithoutItsNumberIsKeptForTheNextSave()
+        {
+            Database.Connect();
+            var week = Weeks.Create(new DateTime(2025, 6, 7));
+            using (var form = new NewModifyRecord(week.EndingDate))
+            {
+                form.Show();
+                var invoices = Ui.Field<DataGridView>(form, "invoicesDataGridView");
+                Assert.Equal(new[] { "Invalid Invoice Number" }, Ui.Answer(() => TabThroughRow(invoices, 2, "6/5/2025", "Acme Foods", null, "40", "late")));
+
+                Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
+                Assert.Contains("Failed to update Invoices.", Ui.Field<Label>(form, "informationLabel").Text);
+                TypeCells(invoices, 2, 3, "4004");
+                Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
+                Assert.Contains("Updated the Invoices table.", Ui.Field<Label>(form, "informationLabel").Text);
+                Assert.Empty(Ui.Answer(form.Close, DialogResult.No));
+            }
+            using (var context = new AdvertisingProfitControlDbContext())
+                Assert.Equal(40m, context.Invoices.Single(i => i.FkDateId == week.Id && i.InvoiceNumber == "4004").InvoiceNetAmountAtCost);
+        }
+
+        [Fact]
+        public void MistypedPricesAndBinCountsAreRefusedOrLeftOutOfTheTotals()
+        {
+            Database.Connect();
+            var week = Weeks.Create(new DateTime(2025, 7, 5));
+            using (var form = new NewModifyRecord(week.EndingDate))
+            {
+                form.Show();
+                var projections = Ui.Field<DataGridView>(form, "projectionsDataGridView");
+                // Mono's grid hands an exception thrown by a cell check to DataError.
+                var failures = new System.Collections.Generic.List<Exception>();
+                projections.DataError += (sender, e) => failures.Add(e.Exception);
+                Assert.Equal(new[] { "Invalid Characters Detected" }, Ui.Answer(() => TypeRow(projections, 0, null, null, "2/5x")));
+                Assert.Equal("", projections.Rows[0].Cells[3].Value);
+
+                var totalProfitReturn = projections.Rows[1].Cells[7].Value;
+                Assert.Empty(Ui.Answer(() => TypeRow(projections, 1, null, "-1 bin", null, null, null, "0.25")));
+                Assert.Equal("-1 Bins", projections.Rows[1].Cells[2].Value);
+                Assert.Equal(totalProfitReturn, projections.Rows[1].Cells[7].Value);
+                Assert.Empty(failures);
+                Assert.Equal(new[] { "Save Changes" }, Ui.Answer(form.Close, DialogResult.No));
+            }
+        }
+
+        [Fact]
+        public void AnItemDraggedOntoTheAdSpecialRowLeavesItsGroup()
+        {
+            Database.Connect();
+            var week = Weeks.Create(new DateTime(2025, 8, 2));
+            using (var form = new NewModifyRecord(week.EndingDate))
+            {
+                form.Show();
+                var projections = Ui.Field<DataGridView>(form, "projectionsDataGridView");
+                var from = projections.GetRowDisplayRectangle(3, false);
+                var to = projections.GetRowDisplayRectangle(2, false);
+                Ui.Call(form, "DataGridViewMouseDown", projections, new MouseEventArgs(MouseButtons.Left, 1, from.X + 20, from.Y + from.Height / 2, 0));
+                var drop = projections.PointToScreen(new System.Drawing.Point(to.X + 20, to.Y + to.Height / 2));
+                Assert.Empty(Ui.Answer(() => Ui.Call(form, "DataGridViewDragDrop", projections, new DragEventArgs(new DataObject(projections.Rows[3]), 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move))));
+                Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
+                Assert.Empty(Ui.Answer(form.Close, DialogResult.No));
+            }
+            using (var context = new AdvertisingProfitControlDbContext())
+            {
+                var wholeMilk = context.Projections.Single(p => p.FkDateId == week.Id && p.AdItem.Name == "Whole Milk");
+                Assert.Equal(3, wholeMilk.RowPosition);
+                Assert.Null(wholeMilk.FkAdSpecialId);
+            }
+        }
     }
 }
