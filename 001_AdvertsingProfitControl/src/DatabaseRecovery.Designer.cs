@@ -221,9 +221,9 @@ namespace AdvertsingProfitControl
                 Title = @"Select your backup file to restore from."
             };
 
-            browseForRestoreLocation.ShowDialog();
-
-            this.restoreLocationTextBox.Text = browseForRestoreLocation.FileName;
+            // A cancelled dialog keeps the path already chosen.
+            if (browseForRestoreLocation.ShowDialog() == DialogResult.OK)
+                this.restoreLocationTextBox.Text = browseForRestoreLocation.FileName;
         }
 
         private void RestoreSelectedBackupOnBackupRestoreButtonClick(object sender, EventArgs e)
@@ -266,7 +266,7 @@ namespace AdvertsingProfitControl
                     this.restoreLocationTextBox.Text = string.Empty;
                     this.deleteBackupFileButton.Enabled = false;
                 }
-                catch (IOException exception)
+                catch (Exception exception) when (exception is IOException || exception is UnauthorizedAccessException)
                 {
                     MessageBox.Show(exception.Message, "Failed to Delete File " + backupFileInfo.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }

@@ -81,15 +81,14 @@ namespace AdvertsingProfitControl
             public int AffectedTableId;
 
             /// <summary>
-            /// HasErrors reflects only the setter called last. Setting AllocationErrorCount to 3
-            /// and then ConsistencyErrorCount to 0 leaves HasErrors false.
+            /// HasErrors is true while either count is not zero.
             /// </summary>
             public int AllocationErrorCount
             {
                 get => _allocationErrorsCount;
                 set
                 {
-                    HasErrors = value != 0;
+                    HasErrors = value != 0 || _consistencyErrorsCount != 0;
                     _allocationErrorsCount = value;
                 }
             }
@@ -98,7 +97,7 @@ namespace AdvertsingProfitControl
                 get => _consistencyErrorsCount;
                 set
                 {
-                    HasErrors = value != 0;
+                    HasErrors = value != 0 || _allocationErrorsCount != 0;
                     _consistencyErrorsCount = value;
                 }
             }
@@ -207,8 +206,8 @@ namespace AdvertsingProfitControl
                         currentDatabaseObject.Id = objectId;
                         currentDatabaseObject.Error = error;
 
-                        // Only levels recorded by earlier rows are copied here, because this
-                        // lookup runs before this row's own RepairLevel is merged below.
+                        // Levels recorded by earlier rows are copied here; later rows update the
+                        // table where their level is merged below.
                         if (_errorsDictionary.ContainsKey(objectId))
                         {
                             currentDatabaseObject.RecommenedRepairLevel = _errorsDictionary[objectId];
@@ -246,6 +245,10 @@ namespace AdvertsingProfitControl
                             // repair_allow_data_loss leave AllowDataLoss.
                             _errorsDictionary[objectId] = (int)repairLevel < (int)_errorsDictionary[objectId] ? repairLevel : _errorsDictionary[objectId];
                         }
+                        // A table listed before its error rows, as the sort by name can give, takes
+                        // the merged level too.
+                        if (_databaseObjectsDictionary.ContainsKey(objectId))
+                            _databaseObjectsDictionary[objectId].RecommenedRepairLevel = _errorsDictionary[objectId];
 
                     }
 
@@ -362,21 +365,21 @@ namespace AdvertsingProfitControl
             objectId = int.Parse(messageParts[0]);
         }
         /// <summary>
-        /// Every key in _errorsDictionary must also exist in _databaseObjectsDictionary, or the
-        /// indexer throws KeyNotFoundException. The option comes from the table's own level, not
-        /// from errorPair.Value.
+        /// Repairs each table with recorded errors; an entry that is not a table, such as the
+        /// summary row's object id 0, is skipped. The option comes from the merged level in
+        /// errorPair.Value.
         /// </summary>
         private void repairButton_Click(object sender, EventArgs e)
         {
             foreach (KeyValuePair<int, DatabaseTable.RepairLevel> errorPair in _errorsDictionary)
             {
-                DatabaseTable table = _databaseObjectsDictionary[errorPair.Key];
+                if (!_databaseObjectsDictionary.TryGetValue(errorPair.Key, out DatabaseTable table)) continue;
                 string repairOption = string.Empty;
-                if (table.RecommenedRepairLevel == DatabaseTable.RepairLevel.AllowDataLoss)
+                if (errorPair.Value == DatabaseTable.RepairLevel.AllowDataLoss)
                 {
                     repairOption = "repair_allow_data_loss";
                 }
-                else if (table.RecommenedRepairLevel == DatabaseTable.RepairLevel.Rebuild)
+                else if (errorPair.Value == DatabaseTable.RepairLevel.Rebuild)
                 {
                     repairOption = "repair_rebuild";
                 }
@@ -393,13 +396,22 @@ namespace AdvertsingProfitControl
                                    "ALTER DATABASE AdvertisingProfitControl\r\nSET MULTI_USER;";
                 // This uses the connection string from settings, not the one passed to the
                 // constructor.
-                using (var testConnection = new SqlConnection(Properties.Settings.Default.ConnectionString))
+                // A server error is shown, as the check's own errors are. After a failed
+                // statement the batch goes on to its last one, which sets multi-user again.
+                try
                 {
-                    using (var jobCommand = new SqlCommand(sqlString, testConnection))
+                    using (var testConnection = new SqlConnection(Properties.Settings.Default.ConnectionString))
                     {
-                        testConnection.Open();
-                        jobCommand.ExecuteNonQuery();
+                        using (var jobCommand = new SqlCommand(sqlString, testConnection))
+                        {
+                            testConnection.Open();
+                            jobCommand.ExecuteNonQuery();
+                        }
                     }
+                }
+                catch (SqlException se)
+                {
+                    MessageBox.Show(se.Message);
                 }
 
             }
