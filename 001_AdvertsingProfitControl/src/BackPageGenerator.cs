@@ -90,10 +90,10 @@ namespace AdvertsingProfitControl
 
             writer.RenderBeginTag(HtmlTextWriterTag.Body);
 
-            // WicReportWidth and WicReportHeight are inserted as whole CSS declarations, such as
-            // "width:100%". They are not bare numbers.
-            writer.AddAttribute(HtmlTextWriterAttribute.Style, "border-collapse: collapse; " +
-                                                                   Properties.Settings.Default.WicReportWidth + "; " +
+            // WicReportWidth and WicReportHeight hold a size with its unit, such as "100%" or
+            // "21.5cm", and become the table's width and height.
+            writer.AddAttribute(HtmlTextWriterAttribute.Style, "border-collapse: collapse; width:" +
+                                                                   Properties.Settings.Default.WicReportWidth + "; height:" +
                                                                    Properties.Settings.Default.WicReportHeight);
 
             // AddAttribute only queues an attribute for the next RenderBeginTag. Every attribute

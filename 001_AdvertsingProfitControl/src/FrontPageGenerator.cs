@@ -85,7 +85,7 @@ namespace AdvertsingProfitControl
                 // attribute lands on the wrong element.
                 writer.AddAttribute(HtmlTextWriterAttribute.Style,
                 "border:none; border-collapse: collapse; margin-top:1in; " +
-                Properties.Settings.Default.ApcReportWidth + "; " + Properties.Settings.Default.ApcReportHeight);
+                "width:" + Properties.Settings.Default.ApcReportWidth + "; height:" + Properties.Settings.Default.ApcReportHeight);
                 writer.RenderBeginTag(HtmlTextWriterTag.Table); {
                     writer.RenderBeginTag(HtmlTextWriterTag.Tr); {
                         writer.AddAttribute(HtmlTextWriterAttribute.Style, "border:none; font-size:30px");

@@ -69,7 +69,7 @@ namespace AdvertsingProfitControl.Tests
         }
 
         [Fact]
-        public void BackPageOfAWeekWithoutWeeklySalesClosesEveryRow()
+        public void BackPageWithoutWeeklySalesIsWellFormedAndSizedByPaperSettings()
         {
             Database.Connect();
             var week = Weeks.Create(new DateTime(2034, 4, 8));
@@ -82,6 +82,7 @@ namespace AdvertsingProfitControl.Tests
             Ui.Call(new BackPageGenerator(), "BuildReportBackPage", week.EndingDate, new HtmlTextWriter(page));
 
             Assert.EndsWith("</html>", page.ToString().TrimEnd());
+            Assert.Contains("width:" + Settings.Default.WicReportWidth + "; height:" + Settings.Default.WicReportHeight, page.ToString());
         }
     }
 }
