@@ -53,6 +53,16 @@ namespace AdvertsingProfitControl.Tests
             Ui.Call(form, check, textBox, check == "CheckForTextChangeOnLeave" ? EventArgs.Empty : new CancelEventArgs());
         }
 
+        /// <summary>Presses the mouse on a row and drops it on another, as the user drags it.</summary>
+        private static void DragRow(Form form, DataGridView grid, int fromRow, int toRow)
+        {
+            var from = grid.GetRowDisplayRectangle(fromRow, false);
+            var to = grid.GetRowDisplayRectangle(toRow, false);
+            Ui.Call(form, "DataGridViewMouseDown", grid, new MouseEventArgs(MouseButtons.Left, 1, from.X + 20, from.Y + from.Height / 2, 0));
+            var drop = grid.PointToScreen(new System.Drawing.Point(to.X + 20, to.Y + to.Height / 2));
+            Ui.Call(form, "DataGridViewDragDrop", grid, new DragEventArgs(new DataObject(grid.Rows[fromRow]), 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+        }
+
         internal static void EnsureAdSpecial(string name)
         {
             using (var context = new AdvertisingProfitControlDbContext())
@@ -138,11 +148,7 @@ namespace AdvertsingProfitControl.Tests
                 projections.Rows[1].Selected = true;
                 Assert.Equal(new[] { "Remove Bread" },
                     Ui.Answer(() => Ui.Call(projections, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Delete)), DialogResult.Yes));
-                var from = projections.GetRowDisplayRectangle(2, false);
-                var to = projections.GetRowDisplayRectangle(0, false);
-                Ui.Call(form, "DataGridViewMouseDown", projections, new MouseEventArgs(MouseButtons.Left, 1, from.X + 20, from.Y + from.Height / 2, 0));
-                var drop = projections.PointToScreen(new System.Drawing.Point(to.X + 20, to.Y + to.Height / 2));
-                Ui.Call(form, "DataGridViewDragDrop", projections, new DragEventArgs(new DataObject(projections.Rows[2]), 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
+                DragRow(form, projections, 2, 0);
                 TypeRow(projections, projections.RowCount - 1, "Eggs", "6", "1.99", "11.94", "7.00", "0.40");
                 Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
                 Assert.Empty(Ui.Answer(form.Close, DialogResult.No));
@@ -283,11 +289,7 @@ namespace AdvertsingProfitControl.Tests
             {
                 form.Show();
                 var projections = Ui.Field<DataGridView>(form, "projectionsDataGridView");
-                var from = projections.GetRowDisplayRectangle(3, false);
-                var to = projections.GetRowDisplayRectangle(2, false);
-                Ui.Call(form, "DataGridViewMouseDown", projections, new MouseEventArgs(MouseButtons.Left, 1, from.X + 20, from.Y + from.Height / 2, 0));
-                var drop = projections.PointToScreen(new System.Drawing.Point(to.X + 20, to.Y + to.Height / 2));
-                Assert.Empty(Ui.Answer(() => Ui.Call(form, "DataGridViewDragDrop", projections, new DragEventArgs(new DataObject(projections.Rows[3]), 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move))));
+                Assert.Empty(Ui.Answer(() => DragRow(form, projections, 3, 2)));
                 Ui.Call(form, "SaveRecordOnAddRecordButtonClick");
                 Assert.Empty(Ui.Answer(form.Close, DialogResult.No));
             }
