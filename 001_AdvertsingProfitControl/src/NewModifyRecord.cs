@@ -502,8 +502,11 @@ namespace AdvertsingProfitControl
 
                 // Handle in edit special key commands.
                 // The grid reuses one editing TextBox, so the handler is attached once.
-                if (currentControl != null) currentControl.KeyDown -= ChangeAutoCompleteListOnKeyCombo;
-                if (currentControl != null) currentControl.KeyDown += ChangeAutoCompleteListOnKeyCombo;
+                if (currentControl != null)
+                {
+                    currentControl.KeyDown -= ChangeAutoCompleteListOnKeyCombo;
+                    currentControl.KeyDown += ChangeAutoCompleteListOnKeyCombo;
+                }
 
                 // Save collection for future revision.
                 _trimmedAdItemCollection = textBoxCollection;
