@@ -36,7 +36,9 @@ namespace AdvertsingProfitControl.Tests
         {
             Database.Connect();
             var week = Weeks.Create(new DateTime(2034, 4, 1)).EndingDate;
+            // The page's own settings, whatever an earlier test saved.
             Settings.Default.ReportPaperKind = "Legal";
+            Settings.Default.ApcReportWidth = Settings.Default.ApcReportHeight = "100%";
             var report = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), week.ToString("yyyy MMMM dd") + " Report.pdf");
             var shown = Selected(0).Length;
             File.Delete(report);
