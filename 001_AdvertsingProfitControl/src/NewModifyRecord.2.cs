@@ -603,9 +603,9 @@ namespace AdvertsingProfitControl
 				//Convert prices into price float, and change the markings to 'cost' to '$'
 				case 3:
 					// This accepts a quantity over a price with optional spaces and $, such as "3
-					// / $5". The whole text has to match, so a price followed by other characters
-					// is checked as a number below.
-					var priceFormat = new Regex(@"^\d+( *)?/( *)?\${0,1}?\d+(\.\d+)?( *)$", RegexOptions.IgnoreCase);
+					// / $5". Only the start of the text has to match; a price that does not read
+					// as a number, such as "5x", is checked as a number below.
+					var priceFormat = new Regex(@"^\d+( *)?/( *)?\${0,1}?\d+(\.\d+)?", RegexOptions.IgnoreCase);
 
 					if (
 						priceFormat.IsMatch(
@@ -617,13 +617,16 @@ namespace AdvertsingProfitControl
 						splitHandler = splitHandler.Replace("$", string.Empty);
 
 						string[] splitter = splitHandler.Split('/');
-						viewBeingEdited.Rows[e.RowIndex].Cells[e.ColumnIndex].Value =
-						string.Format("{0}/{1:C}", splitter[0], Math.Round(decimal.Parse(splitter[1]), 2));
+						if (decimal.TryParse(splitter[1], out var price))
+						{
+							viewBeingEdited.Rows[e.RowIndex].Cells[e.ColumnIndex].Value =
+							string.Format("{0}/{1:C}", splitter[0], Math.Round(price, 2));
 
-						viewBeingEdited.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.PendingEdit;
-						_isFormDirty = true;
-						viewBeingEdited.RefreshEdit();
-						return;
+							viewBeingEdited.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.PendingEdit;
+							_isFormDirty = true;
+							viewBeingEdited.RefreshEdit();
+							return;
+						}
 					}
 
 					// if not ^(0-9)+/$... then we're only looking for a number at this point

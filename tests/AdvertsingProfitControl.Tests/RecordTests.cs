@@ -270,6 +270,8 @@ namespace AdvertsingProfitControl.Tests
                 projections.DataError += (sender, e) => failures.Add(e.Exception);
                 Assert.Equal(new[] { "Invalid Characters Detected" }, Ui.Answer(() => TypeRow(projections, 0, null, null, "2/5x")));
                 Assert.Equal("", projections.Rows[0].Cells[3].Value);
+                Assert.Empty(Ui.Answer(() => TypeRow(projections, 0, null, null, "3/$1,250")));
+                Assert.Equal("3/$1,250.00", projections.Rows[0].Cells[3].Value);
 
                 var totalProfitReturn = projections.Rows[1].Cells[7].Value;
                 Assert.Empty(Ui.Answer(() => TypeRow(projections, 1, null, "-1 bin", null, null, null, "0.25")));
