@@ -211,7 +211,10 @@ namespace AdvertsingProfitControl
                 if
                 (
                     (currentDataGrid.Columns[e.ColumnIndex].Name == "PrSalePrice" || currentDataGrid.Columns[e.ColumnIndex].Name =="AcSalePrice") &&
-                    adSpecialPattern.IsMatch(currentDataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].EditedFormattedValue.ToString())
+                    adSpecialPattern.IsMatch(currentDataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].EditedFormattedValue.ToString()) &&
+                    // Only the start has to match the pattern; a price that does not read as a
+                    // number, such as "2/5x", is checked as a number below.
+                    decimal.TryParse(currentDataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].EditedFormattedValue.ToString().Replace(" ", "").Replace("$", "").Split('/')[1], out var salePrice)
                 )
                 {
                     string cellValue = currentDataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].EditedFormattedValue.ToString();
@@ -220,7 +223,7 @@ namespace AdvertsingProfitControl
                     string[] spliColumnValue = cellValue.Split('/');
                     // Math.Round on a decimal rounds a midpoint to the even digit, so 2.345
                     // becomes 2.34.
-                    currentDataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = string.Format("{0}/{1:C}", spliColumnValue[0] , Math.Round(decimal.Parse(spliColumnValue[1]), 2));
+                    currentDataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = string.Format("{0}/{1:C}", spliColumnValue[0] , Math.Round(salePrice, 2));
 
                     currentDataGrid.RefreshEdit();
                 }

@@ -16,6 +16,7 @@ namespace AdvertsingProfitControl.Tests
                 form.Show();
                 var projections = Ui.Field<DataGridView>(form, "projectionsDataGridView");
                 RecordTests.TypeCells(projections, 0, 0, "red apples", "12", "1.99");
+                Assert.Equal(new[] { "Invalid Characters Detected" }, Ui.Answer(() => RecordTests.TypeCells(projections, 0, 2, "2/5x")));
                 RecordTests.TypeCells(projections, 1, 0, "Weekly Deals");
                 var windows = Ui.Answer(() => RecordTests.TypeCells(projections, 2, 0, "green grapes", "lots"));
 
