@@ -45,12 +45,11 @@ namespace DataTableParsingEngine
         private static string CheckForGroupKeyWord(string cellContents)
         {
             var groupTitle = string.Empty;
-            var matchingAdSpecial = AdSpecialGroups.Where(adI => adI.Equals(cellContents, System.StringComparison.InvariantCultureIgnoreCase));
-            var enumerable = matchingAdSpecial as string[] ?? matchingAdSpecial.ToArray();
+            var matchingAdSpecials = AdSpecialGroups.Where(adSpecialName => adSpecialName.Equals(cellContents, System.StringComparison.InvariantCultureIgnoreCase)).ToArray();
 
-            if (enumerable.ToArray().Length != 0)
+            if (matchingAdSpecials.Length != 0)
             {
-                groupTitle = enumerable.ToArray().First();
+                groupTitle = matchingAdSpecials.First();
             }
             return groupTitle;
         }
@@ -67,37 +66,39 @@ namespace DataTableParsingEngine
                 return RowAttribute.NewRow;
             }
 
-            // Data cells are those after column 0 (Id) and before this index: 8 for the sales
-            // layout, else 6.
-            var headerBoldCellCol = row.Cells.Count == System.Enum.GetNames(typeof(TableGroupParser.SalesTableColumns)).Length ? 8 : 6;
+            // Data cells are those after column 0 (Id) and before the IsDirty column of the sales
+            // layout, else of the inventory layout.
+            var isDirtyCellCol = row.Cells.Count == System.Enum.GetNames(typeof(TableGroupParser.SalesTableColumns)).Length
+                ? (int)TableGroupParser.SalesTableColumns.IsDirty
+                : (int)TableGroupParser.InventoryTableColumns.IsDirty;
 
             var populatedCellsFormattedValues = new List<string>();
 
             var rowAttribute = RowAttribute.MemberRow;
 
-            var cellRow = 0;
+            var cellColumn = 0;
             foreach (DataGridViewCell cell in row.Cells)
             {
-                if (cell.ColumnIndex >= headerBoldCellCol || cell.ColumnIndex == 0)
+                if (cell.ColumnIndex >= isDirtyCellCol || cell.ColumnIndex == 0)
                 {
-                    cellRow++;
+                    cellColumn++;
                     continue;
                 }
 
                 // A cell counts as empty after whitespace, '0' and '.' are removed, so "0.00" and
                 // " 0 " count as empty but "10" does not.
-                var onlyWhiteSpaceString = new string(cell.EditedFormattedValue.ToString().Where(c => !char.IsWhiteSpace(c)).ToArray());
-                onlyWhiteSpaceString = onlyWhiteSpaceString.Replace("0", "");
-                onlyWhiteSpaceString = onlyWhiteSpaceString.Replace(".", "");
-                if (onlyWhiteSpaceString != "")
+                var significantText = new string(cell.EditedFormattedValue.ToString().Where(c => !char.IsWhiteSpace(c)).ToArray());
+                significantText = significantText.Replace("0", "");
+                significantText = significantText.Replace(".", "");
+                if (significantText != "")
                 {
                     populatedCellsFormattedValues.Add(cell.EditedFormattedValue.ToString());
                 }
-                else if (onlyWhiteSpaceString == "" && cellRow == 1)
+                else if (significantText == "" && cellColumn == 1)
                 {
                     return RowAttribute.IncompleteRow;
                 }
-                cellRow++;
+                cellColumn++;
             }
 
             // Two or more filled cells make a header; one filled cell is a member unless its text

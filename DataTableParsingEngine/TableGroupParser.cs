@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using DataTableParsingEngine;
 
 namespace DataTableParsingEngine
 {
@@ -49,21 +48,21 @@ namespace DataTableParsingEngine
         /// the RowParser classification. Returns true when any row was marked dirty. Without
         /// fullScan it stops at the first header that ends its group.
         /// </summary>
-        public static bool PaintRowGroupss(DataGridView table, int startingIndex, bool fullScan = false)
+        public static bool PaintRowGroups(DataGridView table, int startingIndex, bool fullScan = false)
         {
             var rowParser = new RowParser();
             // Sales layout defaults; a grid with fewer columns than SalesTableColumns gets the
             // alternate indexes below.
             var adItemCellCol = 1;
             var headerBoldCellCol = 2;
-            var isDirtyCellCol = 8;
+            var isDirtyCellCol = (int)SalesTableColumns.IsDirty;
             var dirty = false;
 
             if (table.ColumnCount < Enum.GetNames(typeof(SalesTableColumns)).Length)
             {
                 adItemCellCol = 2;
                 headerBoldCellCol = 5;
-                isDirtyCellCol = 6;
+                isDirtyCellCol = (int)InventoryTableColumns.IsDirty;
             }
 
             // RowCount - 1 skips the trailing new row, so rowIndex + 1 always indexes an existing
@@ -292,11 +291,11 @@ namespace DataTableParsingEngine
         /// order. The flag roles are swapped here: headerBoldCellCol marks the head and
         /// adItemCellCol the member.
         /// </summary>
-        public static bool PaintIneventorys(DataGridView inventoryDataGridView, DataGridView masterGridView, int startingIndex, bool fullScan = false)
+        public static bool PaintInventoryRowGroups(DataGridView inventoryDataGridView, DataGridView masterGridView, int startingIndex, bool fullScan = false)
         {
             const int adItemCellCol = 1;
             const int headerBoldCellCol = 2;
-            const int isDirtyCellCol = 6;
+            const int isDirtyCellCol = (int)InventoryTableColumns.IsDirty;
             var rowParser = new RowParser();
             var dirty = false;
 

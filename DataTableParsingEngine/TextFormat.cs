@@ -17,7 +17,7 @@ namespace DataTableParsingEngine
             adItemText = adItemText.Trim();
             var resultText = "";
             var parenthesesNeedClosed = false;
-            var pieceJustAdded = false;
+            var spaceJustAdded = false;
             var lastNumberIndex = -1;
             var openParentheses = new[] { '(', '<', '{', '[' };
             var closedParentheses = new[] { ')', '>', '}', ']' };
@@ -34,12 +34,12 @@ namespace DataTableParsingEngine
 
                 if (char.IsWhiteSpace(adItemText[index]))
                 {
-                    // pieceJustAdded is true right after a whitespace was kept; further whitespace
+                    // spaceJustAdded is true right after a whitespace was kept; further whitespace
                     // is dropped, so "a   b" gives "a b". lastNumberIndex is kept, so a unit after
                     // the space is still bracketed with its number.
-                    if (pieceJustAdded)
+                    if (spaceJustAdded)
                         continue;
-                    pieceJustAdded = true;
+                    spaceJustAdded = true;
                     resultText += adItemText[index];
                     continue;
                 }
@@ -64,7 +64,7 @@ namespace DataTableParsingEngine
                     continue;
                 }
 
-                if (!char.IsNumber(adItemText[index]) & pieceJustAdded)
+                if (!char.IsNumber(adItemText[index]) & spaceJustAdded)
                 {
 
                     // Text resumes after a space that follows a number: the space is removed when
@@ -182,7 +182,7 @@ namespace DataTableParsingEngine
                 else if (resultText[resultText.Length - 1] == '\'')
                     resultText += adItemText[index];
 
-                pieceJustAdded = false;
+                spaceJustAdded = false;
 
                 // An open parenthesis still open at the last character is closed.
                 if (((index + 1) == adItemText.Length) & parenthesesNeedClosed)
