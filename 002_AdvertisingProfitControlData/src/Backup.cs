@@ -52,7 +52,7 @@ namespace AdvertisingProfitControlData
 
                     // The flag tells a failed BACKUP (state 5) apart from a failed RESTORE
                     // VERIFYONLY after a good backup (state 10).
-                    var chkSql = @"DECLARE @BackupSuccess BIT --1 is true 0 is false
+                    var backupSql = @"DECLARE @BackupSuccess BIT --1 is true 0 is false
                         SET @BackupSuccess = 0
                         BEGIN TRY
                             BACKUP DATABASE " + databaseName + " TO DISK = N'" + escapedDefaultBackupFilePath + @"' WITH NOFORMAT, NOINIT, SKIP, REWIND, NOUNLOAD, CHECKSUM
@@ -71,7 +71,7 @@ namespace AdvertisingProfitControlData
                         END CATCH";
 
 
-                    using (var cmd = new SqlCommand(chkSql, conn))
+                    using (var cmd = new SqlCommand(backupSql, conn))
                     {
                         conn.Open();
 

@@ -4,8 +4,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 
 namespace AdvertisingProfitControlData
 {
-    using System;
-    
     /// <summary>
     /// Quantities are stored as strings of up to 256 characters, not as numbers.
     /// </summary>

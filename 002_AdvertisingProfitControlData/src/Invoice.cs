@@ -4,8 +4,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 
 namespace AdvertisingProfitControlData
 {
-    using System;
-    
     /// <summary>
     /// A supplier invoice tied to both a week and a supplier.
     /// </summary>

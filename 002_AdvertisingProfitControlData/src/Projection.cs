@@ -3,8 +3,6 @@ using System.ComponentModel.DataAnnotations;
 
 namespace AdvertisingProfitControlData
 {
-    using System;
-    
     /// <summary>
     /// Sold and SalePrice are strings of up to 128 characters, while the money totals are nullable
     /// decimals.

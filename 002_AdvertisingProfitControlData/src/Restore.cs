@@ -20,7 +20,7 @@ namespace AdvertisingProfitControlData
                 {
                     // Switches to master and sets single user, rolling back the other connections'
                     // work, so the database can be dropped while they are open.
-                    var chkSql = @"BEGIN TRY
+                    var restoreSql = @"BEGIN TRY
                         use master
                         ALTER DATABASE " + databaseName + @" SET SINGLE_USER WITH ROLLBACK IMMEDIATE
                         DROP DATABASE " + databaseName + @"
@@ -39,7 +39,7 @@ namespace AdvertisingProfitControlData
 
                     // The timeout is raised to 300 seconds because a restore can take longer than
                     // the default.
-                    var cmd = new SqlCommand(chkSql, conn) { CommandTimeout = 300 };
+                    var cmd = new SqlCommand(restoreSql, conn) { CommandTimeout = 300 };
 
                     cmd.ExecuteNonQuery();
 

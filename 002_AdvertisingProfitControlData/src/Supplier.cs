@@ -3,8 +3,6 @@ using System.ComponentModel.DataAnnotations;
 
 namespace AdvertisingProfitControlData
 {
-    using System.Collections.Generic;
-    
     public class Supplier
     {
         /// <summary>

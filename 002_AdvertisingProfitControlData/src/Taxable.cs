@@ -4,8 +4,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 
 namespace AdvertisingProfitControlData
 {
-    using System;
-    
     /// <summary>
     /// One row of taxable sales per day of a week; Total is stored rather than computed here.
     /// </summary>

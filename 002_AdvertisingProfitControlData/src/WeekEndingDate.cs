@@ -4,9 +4,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 
 namespace AdvertisingProfitControlData
 {
-    using System;
-    using System.Collections.Generic;
-    
     /// <summary>
     /// The parent of every per-week record; each child points here through FkDateId.
     /// </summary>

@@ -2,8 +2,6 @@ using System;
 
 namespace AdvertisingProfitControlData
 {
-    using System;
-    
     /// <summary>
     /// Daily sales for one week, with a stored TotalSales value.
     /// </summary>
