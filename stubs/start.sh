@@ -4,7 +4,7 @@
 # with the Explorer stand-in on the PATH.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-dotnet build 001_AdvertsingProfitControl/AdvertsingProfitControl.csproj >/dev/null
+dotnet build AdvertsingProfitControl/AdvertsingProfitControl.csproj >/dev/null
 dotnet build stubs/SqlServer/SqlServer.csproj >/dev/null
 source stubs/standins.sh
 export MONO_IOMAP=all
@@ -13,6 +13,6 @@ case "${LANG:-C}" in C|C.*|POSIX) export LANG=en_US.UTF-8 ;; esac
 export PATH="$PWD/stubs/explorer:$PATH"
 # Reports are saved on the user's desktop, as on Windows.
 mkdir -p "$HOME/Desktop"
-run=(mono 001_AdvertsingProfitControl/bin/Debug/net48/AdvertsingProfitControl.exe)
+run=(mono AdvertsingProfitControl/bin/Debug/net48/AdvertsingProfitControl.exe)
 if [ -z "${DISPLAY:-}" ]; then run=(xvfb-run -a -s "-screen 0 1920x1200x24 -noreset" "${run[@]}"); fi
 "${run[@]}"
