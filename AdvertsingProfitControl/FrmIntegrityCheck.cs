@@ -71,7 +71,7 @@ namespace AdvertsingProfitControl
             public int PageCount;
             public string FullMessage;
             public TableType TypeOfTable = TableType.Unkown;
-            public RepairLevel RecommenedRepairLevel = RepairLevel.None;
+            public RepairLevel RecommendedRepairLevel = RepairLevel.None;
         }
         internal class DatabaseDbCcResult
         {
@@ -188,7 +188,7 @@ namespace AdvertsingProfitControl
                     // string) or on a value outside int range.
                     int objectId = int.Parse(row[6].ToString());
                     int error = int.Parse(row[5].ToString());
-                    string recommenedRepair = row[3].ToString();
+                    string recommendedRepair = row[3].ToString();
 
 
                     if (error == (int)DatabaseObjectType.ServiceBrokerMessage)
@@ -210,7 +210,7 @@ namespace AdvertsingProfitControl
                         // table where their level is merged below.
                         if (_errorsDictionary.ContainsKey(objectId))
                         {
-                            currentDatabaseObject.RecommenedRepairLevel = _errorsDictionary[objectId];
+                            currentDatabaseObject.RecommendedRepairLevel = _errorsDictionary[objectId];
                         }
                         
                         // Add throws ArgumentException if two table rows share an object id, and
@@ -221,14 +221,14 @@ namespace AdvertsingProfitControl
 
                     // A NULL RepairLevel reads as an empty string and adds nothing. Text other
                     // than the two known options is recorded as None.
-                    if (recommenedRepair != string.Empty)
+                    if (recommendedRepair != string.Empty)
                     {
                         DatabaseTable.RepairLevel repairLevel = DatabaseTable.RepairLevel.None;
-                        if (recommenedRepair == "repair_allow_data_loss")
+                        if (recommendedRepair == "repair_allow_data_loss")
                         {
                             repairLevel = DatabaseTable.RepairLevel.AllowDataLoss;
                         }
-                        else if (recommenedRepair == "repair_rebuild")
+                        else if (recommendedRepair == "repair_rebuild")
                         {
                             repairLevel = DatabaseTable.RepairLevel.Rebuild;
                         }
@@ -248,7 +248,7 @@ namespace AdvertsingProfitControl
                         // A table listed before its error rows, as the sort by name can give, takes
                         // the merged level too.
                         if (_databaseObjectsDictionary.ContainsKey(objectId))
-                            _databaseObjectsDictionary[objectId].RecommenedRepairLevel = _errorsDictionary[objectId];
+                            _databaseObjectsDictionary[objectId].RecommendedRepairLevel = _errorsDictionary[objectId];
 
                     }
 
@@ -264,11 +264,11 @@ namespace AdvertsingProfitControl
                     {
                         systemTablesListBox.Items.Add(objectKey.Value.FullMessage);
                     }
-                    if (objectKey.Value.RecommenedRepairLevel != DatabaseTable.RepairLevel.None)
+                    if (objectKey.Value.RecommendedRepairLevel != DatabaseTable.RepairLevel.None)
                     {
                         var newListViewItem = new ListViewItem
                         {
-                            Text = $"{objectKey.Value.Name} has corruption, recommended repair option: {objectKey.Value.RecommenedRepairLevel}."
+                            Text = $"{objectKey.Value.Name} has corruption, recommended repair option: {objectKey.Value.RecommendedRepairLevel}."
                         };
                         damagedTablesListView.Items.Add(newListViewItem);
                     }

@@ -410,7 +410,7 @@ namespace AdvertsingProfitControl
         /// <param name="e"></param>
         private void ShowHideLogConsole(object sender, EventArgs e)
         {
-            if (_console.IsVisable)
+            if (_console.IsVisible)
             {
                 _console.Hide();
             }

@@ -14,7 +14,7 @@ public partial class FrmManageAdItems : Form
     /// Set when an existing item is selected; AddUpdateItem then renames instead of inserting.
     /// </summary>
     private bool _isUpdating;
-    private bool _replaceingReference;
+    private bool _replacingReference;
     /// <summary>
     /// Item whose references are being moved; it is excluded from both listings.
     /// </summary>
@@ -33,7 +33,7 @@ public partial class FrmManageAdItems : Form
     private void FilterValueChanged(object sender, EventArgs e)
     {
         if (!this.filterComboBox.Enabled) return;
-        if (!_replaceingReference)
+        if (!_replacingReference)
             this.adItemsListView.Columns[0].Text = "Current Ad Items (" +
                                                    (this.filterComboBox.SelectedItem.ToString() == "All"
                                                        ? "No Filter"
@@ -65,7 +65,7 @@ public partial class FrmManageAdItems : Form
                     this.adItemsListView.Items.Add(listViewItem);
         }
         // In replace mode the text fields hold the replace choice, so they are kept.
-        if (!_replaceingReference)
+        if (!_replacingReference)
         {
             this.newItemTextBox.Text = string.Empty;
             this.descriptionTextBox.Text = string.Empty;
@@ -79,13 +79,13 @@ public partial class FrmManageAdItems : Form
         // replace mode no replacement is chosen.
         if (!e.IsSelected)
         {
-            if (!_replaceingReference) this.newItemTextBox.Text = string.Empty;
+            if (!_replacingReference) this.newItemTextBox.Text = string.Empty;
             else this.addUpdateItemButton.Enabled = false;
             return;
         }
         this._isUpdating = true;
         removeAdItemButton.Enabled = true;
-        if (!_replaceingReference)
+        if (!_replacingReference)
         {
             this.newItemTextBox.Text = ((AdItem)e.Item.Tag).Name;
             this.descriptionTextBox.Text = ((AdItem)e.Item.Tag).Description;
@@ -109,7 +109,7 @@ public partial class FrmManageAdItems : Form
         {
             this._isUpdating = false;
             this.descriptionTextBox.Text = string.Empty;
-            if (!_replaceingReference)
+            if (!_replacingReference)
             {
                 this.addUpdateItemButton.Text = "Register Ad Item";
                 this.newItemLabel.Text = "Register New Ad Item:";
@@ -183,7 +183,7 @@ public partial class FrmManageAdItems : Form
             // With no items, "All" is the only entry.
             this.filterComboBox.SelectedIndex = 0;
         }
-        if (!_replaceingReference)
+        if (!_replacingReference)
         {
             this.removeAdItemButton.Enabled = false;
             this.newItemTextBox.Text = string.Empty;
@@ -197,7 +197,7 @@ public partial class FrmManageAdItems : Form
     /// </summary>
     private void RemoveSelectedAdItem(object sender, EventArgs e)
     {
-        if (_replaceingReference)
+        if (_replacingReference)
         {
             this.SetFormStateAdNewItem();
             // The reload shows the item that replace mode hid again.
@@ -212,7 +212,7 @@ public partial class FrmManageAdItems : Form
             var adItemToDelete = context.AdItems.Single(x => x.Id == oldAdItem.Id);
             // Confirmation is asked when sales records exist. In that case projections,
             // inventories and sales for the item are removed in the same save as the item.
-            if (adItemToDelete.ActualSales.Count > 0 && !_replaceingReference)
+            if (adItemToDelete.ActualSales.Count > 0 && !_replacingReference)
             {
                 var confirmation = MessageBox.Show(
                     adItemToDelete.ActualSales.Count +
@@ -302,7 +302,7 @@ public partial class FrmManageAdItems : Form
                 return;
             }
         }
-        else if (_replaceingReference)
+        else if (_replacingReference)
         {
             this.PerformReplacement();
         }
@@ -418,7 +418,7 @@ public partial class FrmManageAdItems : Form
     {
         this.newItemTextBox.TextChanged -= NewItemTextChanged;
         this.adItemsListView.ItemSelectionChanged -= UpdateAdItemTextFields;
-        this._replaceingReference = true;
+        this._replacingReference = true;
         // Capture the item before its row is removed below; the removal clears the selection.
         this._replacee = (AdItem)this.adItemsListView.SelectedItems[0].Tag;
         this.addUpdateItemButton.Text = "Replace References";
@@ -449,7 +449,7 @@ public partial class FrmManageAdItems : Form
     {
         this.newItemTextBox.TextChanged -= NewItemTextChanged;
         this._replacee = null;
-        this._replaceingReference = false;
+        this._replacingReference = false;
         this._isUpdating = false;
         this.newItemTextBox.Enabled = true;
         this.newItemTextBox.Text = string.Empty;

@@ -33,7 +33,7 @@ using System; using System.Collections.Generic; using System.Drawing; using Syst
  var viewer = new FrmLogFileViewer();
  viewer.ShowDialog(); }
  private void DisplayLogConsole(object sender, EventArgs e) {
- if (LogConsole.IsVisable) {
+ if (LogConsole.IsVisible) {
  LogConsole.Hide();
  } else {
  LogConsole.Show(); } }

@@ -373,7 +373,7 @@ namespace AdvertsingProfitControl
                                         actualSalesDataGridView.Rows[e.RowIndex].Cells[2].Value = cost - revenue; // Actual Profit
                                         actualSalesDataGridView.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.PendingEdit;
                                         actualSalesDataGridView.Rows[e.RowIndex].Cells[8].Value = true;
-                                        CalculateTotalPofitReturn(actualSalesDataGridView.Rows[e.RowIndex]); // Total Profit Returns
+                                        CalculateTotalProfitReturn(actualSalesDataGridView.Rows[e.RowIndex]); // Total Profit Returns
                                     }
                                 }
                                     break;
@@ -419,7 +419,7 @@ namespace AdvertsingProfitControl
                                                 actualSalesDataGridView.Rows[e.RowIndex].Cells[2].Value = "1 Bin"; // Actual Profit
                                             actualSalesDataGridView.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.PendingEdit;
                                             actualSalesDataGridView.Rows[e.RowIndex].Cells[8].Value = true;
-                                            CalculateTotalPofitReturn(actualSalesDataGridView.Rows[e.RowIndex]); // Total Profit Returns
+                                            CalculateTotalProfitReturn(actualSalesDataGridView.Rows[e.RowIndex]); // Total Profit Returns
                                         }
                                     }
                                     break;

@@ -369,7 +369,7 @@ namespace AdvertsingProfitControl
 			//Ad Item Column
 
 			#region Ad Special Operation Handling
-			double cellParsedValued;
+			double cellParsedValue;
 			if (cell != _beginningCellValue && e.ColumnIndex == 1)
 			{
 				//if this is the ad special row, then we don't want anything to autocomplete
@@ -564,7 +564,7 @@ namespace AdvertsingProfitControl
 					string formatted;
 					// A bin count is tried before a plain number, so text that both parsers accept
 					// keeps the bin-count format.
-					if (cell.TryParseBinCount(out cellParsedValued, out formatted))
+					if (cell.TryParseBinCount(out cellParsedValue, out formatted))
 					{
 						viewBeingEdited.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = formatted;
 						viewBeingEdited.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.PendingEdit;
@@ -572,12 +572,12 @@ namespace AdvertsingProfitControl
 						viewBeingEdited.RefreshEdit();
 						return;
 					}
-					if (double.TryParse(cell, out cellParsedValued))
+					if (double.TryParse(cell, out cellParsedValue))
 					{
 						// A fixed en-US culture makes the "N" format use a comma for thousands and
 						// a dot for decimals on any machine. For example, 1234.567 becomes
 						// "1,234.57".
-						viewBeingEdited.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Math.Round(cellParsedValued, 2).ToString("N", new CultureInfo("en-US"));
+						viewBeingEdited.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Math.Round(cellParsedValue, 2).ToString("N", new CultureInfo("en-US"));
 						viewBeingEdited.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.PendingEdit;
 						_isFormDirty = true;
 					}
@@ -630,9 +630,9 @@ namespace AdvertsingProfitControl
 					}
 
 					// if not ^(0-9)+/$... then we're only looking for a number at this point
-					if (double.TryParse(cell, out cellParsedValued))
+					if (double.TryParse(cell, out cellParsedValue))
 					{
-						viewBeingEdited.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Math.Round(cellParsedValued, 2).ToString("N", new CultureInfo("en-US"));
+						viewBeingEdited.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Math.Round(cellParsedValue, 2).ToString("N", new CultureInfo("en-US"));
 						viewBeingEdited.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.PendingEdit;
 						_isFormDirty = true;
 					}
@@ -654,14 +654,14 @@ namespace AdvertsingProfitControl
 					}
 					break;
 				case 6:
-					if (double.TryParse(cell, out cellParsedValued))
+					if (double.TryParse(cell, out cellParsedValue))
 					{
 						// This call has no culture argument, so "N" follows the current culture
 						// here, unlike the other numeric columns.
-						viewBeingEdited.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Math.Round(cellParsedValued, 2).ToString("N");
+						viewBeingEdited.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Math.Round(cellParsedValue, 2).ToString("N");
 						viewBeingEdited.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.PendingEdit;
 						// The profit total is recalculated only when column 6 changes.
-						CalculateTotalPofitReturn(viewBeingEdited.Rows[e.RowIndex]);
+						CalculateTotalProfitReturn(viewBeingEdited.Rows[e.RowIndex]);
 						_isFormDirty = true;
 					}
 					else
@@ -683,9 +683,9 @@ namespace AdvertsingProfitControl
 					if (e.ColumnIndex == 0 || !(e.ColumnIndex < 8))
 						return;
 					//Perform all that cool spreadsheet stuff
-					if (double.TryParse(cell, out cellParsedValued))
+					if (double.TryParse(cell, out cellParsedValue))
 					{
-						viewBeingEdited.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Math.Round(cellParsedValued, 2).ToString("N", new CultureInfo("en-US"));
+						viewBeingEdited.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Math.Round(cellParsedValue, 2).ToString("N", new CultureInfo("en-US"));
 						viewBeingEdited.Rows[e.RowIndex].HeaderCell.Style.BackColor = TableColors.PendingEdit;
 						_isFormDirty = true;
 					}

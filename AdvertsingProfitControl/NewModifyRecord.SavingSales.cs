@@ -247,7 +247,7 @@ namespace AdvertsingProfitControl
                 {
 
                     //A variable used to hold the possibly created ad special group
-                    var adSpecialGroupGroup = new AdSpecial();
+                    var adSpecialGroup = new AdSpecial();
 
                     //This is used for adding projection records to the database. Used for updating projection record ids.
                     var projectionBuffer = new Dictionary<int, Projection>();
@@ -273,12 +273,12 @@ namespace AdvertsingProfitControl
 
                         if (gridViewRow.Index == _adSpecialIndex)
                         {
-                            adSpecialGroupGroup = GetAdSpecial(adItemName);
+                            adSpecialGroup = GetAdSpecial(adItemName);
 
                             // An Id of 0 means the group did not get stored. Because of the break,
                             // every row after the group is skipped. Rows above the group that were
                             // already staged are still saved.
-                            if (adSpecialGroupGroup.Id == 0)
+                            if (adSpecialGroup.Id == 0)
                             {
                                 // The row numbers in this message are 1-based. Example: with
                                 // _adSpecialIndex 3 and RowCount 10, it reports rows 4 to 9.
@@ -317,7 +317,7 @@ namespace AdvertsingProfitControl
                             // every row when there is no group (-1), get no group.
                             if (_adSpecialIndex != -1 && gridViewRow.Index > _adSpecialIndex)
                             {
-                                projectionRecord.FkAdSpecialId = adSpecialGroupGroup.Id;
+                                projectionRecord.FkAdSpecialId = adSpecialGroup.Id;
                             }
                             else
                             {
@@ -366,7 +366,7 @@ namespace AdvertsingProfitControl
                                 // When updating a record, group membership comes from whether a
                                 // group row has been met yet, rather than from the row index test
                                 // above.
-                                projectionRecord.FkAdSpecialId = (adSpecialGroupGroup.Id != 0) ? adSpecialGroupGroup.Id : (int?) null;
+                                projectionRecord.FkAdSpecialId = (adSpecialGroup.Id != 0) ? adSpecialGroup.Id : (int?) null;
                                 projectionRecord.FkAdItemId = adItem.Id;
                                 projectionRecord.RowAttribute = 0;
                                 projectionRecord.RowPosition = gridViewRow.Index + 1;

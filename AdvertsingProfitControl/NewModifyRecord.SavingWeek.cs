@@ -762,7 +762,7 @@ namespace AdvertsingProfitControl
         /// 6, formatted with "N". Example: "12" and 3 give "36.00" under a culture with two
         /// decimals. If cell 2 is neither a number nor contains "in", cell 7 is left unchanged.
         /// </summary>
-        private static void CalculateTotalPofitReturn(DataGridViewRow salesTableRow)
+        private static void CalculateTotalProfitReturn(DataGridViewRow salesTableRow)
         {
             var nbLocation = salesTableRow.Cells[2].EditedFormattedValue.ToString();
             // A blank distribution counts as zero, which makes the result zero.

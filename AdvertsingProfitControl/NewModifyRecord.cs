@@ -809,7 +809,7 @@ namespace AdvertsingProfitControl
         /// </summary>
         /// <param name="sender">The grid view initiating the event.</param>
         /// <param name="e">Provides arguments about gridref and control state.</param>
-        private void DisplaySupplierAutoComleteOnEditingShadowControl(Object sender, DataGridViewEditingControlShowingEventArgs e)
+        private void DisplaySupplierAutoCompleteOnEditingControlShowing(Object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             // Cast object.
             DataGridView grid = (DataGridView)sender;
@@ -900,7 +900,7 @@ namespace AdvertsingProfitControl
                 invoicesDataGridView.CellEnter += StoreBeginningCellValue;
                 invoicesDataGridView.RowValidating += ValidateInvoiceRow;
                 invoicesDataGridView.CellValidating += ValidateInvoicesCellContents;
-                invoicesDataGridView.EditingControlShowing += DisplaySupplierAutoComleteOnEditingShadowControl;
+                invoicesDataGridView.EditingControlShowing += DisplaySupplierAutoCompleteOnEditingControlShowing;
                 // Deletion needs confirmation only for rows with an ID in column 0. A failed or
                 // declined delete cancels the event so the row stays visible.
                 invoicesDataGridView.UserDeletingRow += UpdateInvoicesOnRowDeleting;
@@ -912,7 +912,7 @@ namespace AdvertsingProfitControl
                 invoicesDataGridView.CellEnter -= StoreBeginningCellValue;
                 invoicesDataGridView.RowValidating -= ValidateInvoiceRow;
                 invoicesDataGridView.CellValidating -= ValidateInvoicesCellContents;
-                invoicesDataGridView.EditingControlShowing -= DisplaySupplierAutoComleteOnEditingShadowControl;
+                invoicesDataGridView.EditingControlShowing -= DisplaySupplierAutoCompleteOnEditingControlShowing;
                 invoicesDataGridView.UserDeletingRow -= UpdateInvoicesOnRowDeleting;
             }
         }

@@ -160,11 +160,11 @@ namespace AdvertsingProfitControl.Tests
 
                 var console = FrmLogConsole.GetStaticInstance;
                 Ui.Call(form, "ShowHideLogConsole");
-                Assert.True(console.IsVisable);
+                Assert.True(console.IsVisible);
                 var message = "console check " + Guid.NewGuid();
                 console.WriteToLog(FrmLogConsole.Level.Info, message);
                 Ui.Call(form, "ShowHideLogConsole");
-                Assert.False(console.IsVisable);
+                Assert.False(console.IsVisible);
 
                 FrmLogFileViewer viewer = null;
                 Ui.Answer(() => Ui.Call(form, "ViewLogFiles"), respond: dialog =>

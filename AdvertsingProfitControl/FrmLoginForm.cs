@@ -16,7 +16,7 @@ namespace AdvertsingProfitControl
         public bool ConnectionSuccessful;
 
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Label serverNameLable;
+        private System.Windows.Forms.Label serverNameLabel;
         private System.Windows.Forms.Label authenticationTypeLabel;
         private System.Windows.Forms.Button connectButton;
         private System.Windows.Forms.ComboBox authenticationTypeComboBox;
@@ -170,7 +170,7 @@ namespace AdvertsingProfitControl
         private void InitializeComponent()
         {
             var resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmLoginForm));
-            this.serverNameLable = new System.Windows.Forms.Label();
+            this.serverNameLabel = new System.Windows.Forms.Label();
             this.authenticationTypeLabel = new System.Windows.Forms.Label();
             this.connectButton = new System.Windows.Forms.Button();
             this.authenticationTypeComboBox = new System.Windows.Forms.ComboBox();
@@ -186,15 +186,15 @@ namespace AdvertsingProfitControl
             this.mainMenu.SuspendLayout();
             this.SuspendLayout();
             // 
-            // serverNameLable
+            // serverNameLabel
             // 
-            this.serverNameLable.AutoSize = true;
-            this.serverNameLable.Location = new System.Drawing.Point(22, 53);
-            this.serverNameLable.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
-            this.serverNameLable.Name = "serverNameLable";
-            this.serverNameLable.Size = new System.Drawing.Size(105, 20);
-            this.serverNameLable.TabIndex = 1;
-            this.serverNameLable.Text = "Server Name:";
+            this.serverNameLabel.AutoSize = true;
+            this.serverNameLabel.Location = new System.Drawing.Point(22, 53);
+            this.serverNameLabel.Margin = new System.Windows.Forms.Padding(5, 0, 5, 0);
+            this.serverNameLabel.Name = "serverNameLabel";
+            this.serverNameLabel.Size = new System.Drawing.Size(105, 20);
+            this.serverNameLabel.TabIndex = 1;
+            this.serverNameLabel.Text = "Server Name:";
             // 
             // authenticationTypeLabel
             // 
@@ -333,7 +333,7 @@ namespace AdvertsingProfitControl
             this.Controls.Add(this.authenticationTypeComboBox);
             this.Controls.Add(this.connectButton);
             this.Controls.Add(this.authenticationTypeLabel);
-            this.Controls.Add(this.serverNameLable);
+            this.Controls.Add(this.serverNameLabel);
             this.Controls.Add(this.mainMenu);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
