@@ -220,10 +220,10 @@ namespace AdvertsingProfitControl
                     string cellValue = currentDataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].EditedFormattedValue.ToString();
                     cellValue = cellValue.Replace(" ", "");
                     cellValue = cellValue.Replace("$", "");
-                    string[] spliColumnValue = cellValue.Split('/');
+                    string[] splitColumnValue = cellValue.Split('/');
                     // Math.Round on a decimal rounds a midpoint to the even digit, so 2.345
                     // becomes 2.34.
-                    currentDataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = string.Format("{0}/{1:C}", spliColumnValue[0] , Math.Round(salePrice, 2));
+                    currentDataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = string.Format("{0}/{1:C}", splitColumnValue[0] , Math.Round(salePrice, 2));
 
                     currentDataGrid.RefreshEdit();
                 }

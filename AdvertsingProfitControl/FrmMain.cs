@@ -247,13 +247,13 @@ namespace AdvertsingProfitControl
             WeekEndingDate dateRecord;
 
             //Ask the user if they're sure they want to delete selected date
-            DialogResult confirmtaion = MessageBox.Show("Are you sure you want to delete all records for the date "
+            DialogResult confirmation = MessageBox.Show("Are you sure you want to delete all records for the date "
                 + _currentActiveDate.ToShortDateString()
                 + @"?",
                 "Clear Date", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
             //Go back if user clicks no.
-            if (confirmtaion == DialogResult.No) return;
+            if (confirmation == DialogResult.No) return;
 
             //Delete all of the records
             AdvertisingProfitControlDbContext dataContext = new AdvertisingProfitControlDbContext();
@@ -1571,7 +1571,7 @@ namespace AdvertsingProfitControl
                         // Child tables are emptied before the week row is removed, so no dependent
                         // row still points at a deleted date.
                         ClearProjectionRecords(dateRecord);
-                        ClearInventoyRecords(dateRecord);
+                        ClearInventoryRecords(dateRecord);
                         ClearActualSalesRecords(dateRecord);
                         ClearInvoices(dateRecord);
                         ClearWeeklySales(dateRecord);
@@ -1626,7 +1626,7 @@ namespace AdvertsingProfitControl
         /// This method handles clearing inventory records that correspond to the submitted Date Objects ID
         /// </summary>
         /// <param name="dateRecord">Primary key to delete all records associated with</param>
-        private void ClearInventoyRecords(WeekEndingDate dateRecord)
+        private void ClearInventoryRecords(WeekEndingDate dateRecord)
         {
             AdvertisingProfitControlDbContext _dbc = new AdvertisingProfitControlDbContext();
 

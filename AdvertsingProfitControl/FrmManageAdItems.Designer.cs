@@ -155,7 +155,7 @@ namespace AdvertsingProfitControl
             replaceReferencesButton.TabIndex = 10;
             replaceReferencesButton.Text = "Replace References With...";
             replaceReferencesButton.UseVisualStyleBackColor = true;
-            replaceReferencesButton.Click += FlagFormReplaceRefrence;
+            replaceReferencesButton.Click += FlagFormReplaceReference;
 
             // FrmManageAdItems
             AutoScaleDimensions = new System.Drawing.SizeF(11F, 24F);

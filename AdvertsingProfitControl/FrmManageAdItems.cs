@@ -339,7 +339,7 @@ public partial class FrmManageAdItems : Form
         RefreshAdItemListing(this.filterComboBox.SelectedItem.ToString());
     }
 
-    private void FlagFormReplaceRefrence(object sender, EventArgs e)
+    private void FlagFormReplaceReference(object sender, EventArgs e)
     {
         this.SetFormStateReplacingReference();
     }

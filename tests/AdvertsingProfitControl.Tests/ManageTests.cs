@@ -101,7 +101,7 @@ namespace AdvertsingProfitControl.Tests
             {
                 form.Show();
                 Item(form, "adItemsListView", "Star Fruit").Selected = true;
-                Ui.Call(form, "FlagFormReplaceRefrence");
+                Ui.Call(form, "FlagFormReplaceReference");
                 Item(form, "adItemsListView", "Dragon Fruit").Selected = true;
                 Assert.Equal(new[] { "Replacement Completed Successfully on 3 Item(s)" },
                     Ui.Answer(() => Ui.Call(form, "AddUpdateItem"), DialogResult.No));
