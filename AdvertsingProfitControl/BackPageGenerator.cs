@@ -472,7 +472,7 @@ namespace AdvertsingProfitControl
                 {
                     // Rows 31 and 32 get their whole content from the cost analysis cells. Nothing
                     // is written on the left for them.
-                    if (i > 30) //dont' need empty cells for last two rows, the cost anaylsis cells have it all covered
+                    if (i > 30) //dont' need empty cells for last two rows, the cost analysis cells have it all covered
                     {
                         //Build Cost Analysis Cells
                         BuildCostAnalysisCells(i, ref writer, analysis);
@@ -880,8 +880,8 @@ namespace AdvertsingProfitControl
             }
         }
 
-        //Build cell that contain the cost anaylsis panel at the bottom right of the back page
-        private static void BuildCostAnalysisCells(int index, ref HtmlTextWriter writer, CostAnalysi anaylsis)
+        //Build cell that contain the cost analysis panel at the bottom right of the back page
+        private static void BuildCostAnalysisCells(int index, ref HtmlTextWriter writer, CostAnalysi analysis)
         {
             // Row 31 uses 4 + 1 columns and row 32 uses 4 + 2, with no borders. Each label is
             // written either way, and a value is underlined after it only when an analysis record
@@ -893,11 +893,11 @@ namespace AdvertsingProfitControl
                     writer.AddAttribute(HtmlTextWriterAttribute.Style, "border:none; text-align:left");
                     writer.RenderBeginTag(HtmlTextWriterTag.Td);
 
-                    if (anaylsis != null)
+                    if (analysis != null)
                     {
                         // SalesPerManHour is written with default formatting, unlike the N2 and P
                         // formats used for the other figures.
-                        writer.Write("Sales Per Man Hour <u>" + anaylsis.SalesPerManHour + "</u>");
+                        writer.Write("Sales Per Man Hour <u>" + analysis.SalesPerManHour + "</u>");
                     }
                     else
                     {
@@ -908,11 +908,11 @@ namespace AdvertsingProfitControl
                     writer.AddAttribute(HtmlTextWriterAttribute.Style, "border:none; text-align:left");
                     writer.RenderBeginTag(HtmlTextWriterTag.Td);
 
-                    if (anaylsis != null)
+                    if (analysis != null)
                     {
                         // P multiplies by 100, so the stored value must be a fraction: 0.12 shows
                         // as "12.00 %".
-                        writer.Write("Salary Percentage <u>" + string.Format("{0:P}", anaylsis.SalaryPercentage) +
+                        writer.Write("Salary Percentage <u>" + string.Format("{0:P}", analysis.SalaryPercentage) +
                                      "</u>");
                     }
                     else
@@ -926,9 +926,9 @@ namespace AdvertsingProfitControl
                     writer.AddAttribute(HtmlTextWriterAttribute.Style, "border:none; text-align:left");
                     writer.RenderBeginTag(HtmlTextWriterTag.Td);
 
-                    if (anaylsis != null)
+                    if (analysis != null)
                     {
-                        writer.Write("Salary Dollars <u>" + string.Format("{0:N2}", anaylsis.SalaryDollar) + "</u>");
+                        writer.Write("Salary Dollars <u>" + string.Format("{0:N2}", analysis.SalaryDollar) + "</u>");
                     }
                     else
                     {
@@ -940,10 +940,10 @@ namespace AdvertsingProfitControl
                     writer.AddAttribute(HtmlTextWriterAttribute.Style, "border:none; text-align:left");
                     writer.RenderBeginTag(HtmlTextWriterTag.Td);
 
-                    if (anaylsis != null)
+                    if (analysis != null)
                     {
                         // The value shown here is Supplies, formatted with two decimals.
-                        writer.Write("Supplies <u>" + string.Format("{0:N2}", anaylsis.Supplies) + "</u>");
+                        writer.Write("Supplies <u>" + string.Format("{0:N2}", analysis.Supplies) + "</u>");
                     }
                     else
                     {

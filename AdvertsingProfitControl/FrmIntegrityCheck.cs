@@ -31,7 +31,7 @@ namespace AdvertsingProfitControl
         private Label dbCcResultLabel;
         private GroupBox damagedTablesGroupBox;
         private ListView damagedTablesListView;
-        private Button button2;
+        private Button verifyIntegrityButton;
         private Button repairButton;
         private Label suggestionLabel;
         private Label informationLabel;
@@ -436,7 +436,7 @@ namespace AdvertsingProfitControl
             this.dbCcResultLabel = new System.Windows.Forms.Label();
             this.databaseCheckResultPanel = new System.Windows.Forms.Panel();
             this.suggestionLabel = new System.Windows.Forms.Label();
-            this.button2 = new System.Windows.Forms.Button();
+            this.verifyIntegrityButton = new System.Windows.Forms.Button();
             this.repairButton = new System.Windows.Forms.Button();
             this.damagedTablesGroupBox = new System.Windows.Forms.GroupBox();
             this.damagedTablesListView = new System.Windows.Forms.ListView();
@@ -532,7 +532,7 @@ namespace AdvertsingProfitControl
             // databaseCheckResultPanel
             // 
             this.databaseCheckResultPanel.Controls.Add(this.suggestionLabel);
-            this.databaseCheckResultPanel.Controls.Add(this.button2);
+            this.databaseCheckResultPanel.Controls.Add(this.verifyIntegrityButton);
             this.databaseCheckResultPanel.Controls.Add(this.repairButton);
             this.databaseCheckResultPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.databaseCheckResultPanel.Location = new System.Drawing.Point(446, 429);
@@ -552,16 +552,16 @@ namespace AdvertsingProfitControl
             this.suggestionLabel.Text = "what do";
             this.suggestionLabel.Visible = false;
             // 
-            // button2
+            // verifyIntegrityButton
             // 
-            this.button2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button2.Location = new System.Drawing.Point(289, 146);
-            this.button2.Margin = new System.Windows.Forms.Padding(2);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(145, 43);
-            this.button2.TabIndex = 2;
-            this.button2.Text = "Verify Integrity";
-            this.button2.UseVisualStyleBackColor = true;
+            this.verifyIntegrityButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.verifyIntegrityButton.Location = new System.Drawing.Point(289, 146);
+            this.verifyIntegrityButton.Margin = new System.Windows.Forms.Padding(2);
+            this.verifyIntegrityButton.Name = "verifyIntegrityButton";
+            this.verifyIntegrityButton.Size = new System.Drawing.Size(145, 43);
+            this.verifyIntegrityButton.TabIndex = 2;
+            this.verifyIntegrityButton.Text = "Verify Integrity";
+            this.verifyIntegrityButton.UseVisualStyleBackColor = true;
             // 
             // repairButton
             // 

@@ -29,7 +29,7 @@ namespace AdvertsingProfitControl
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMain));
-            this.printPreviewButton = new System.Windows.Forms.Button();
+            this.generateReportButton = new System.Windows.Forms.Button();
             this.mainMenu = new System.Windows.Forms.MenuStrip();
             this.fileMainMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.exitFileMainMenu = new System.Windows.Forms.ToolStripMenuItem();
@@ -103,7 +103,7 @@ namespace AdvertsingProfitControl
             this.salaryDollarsLabel = new System.Windows.Forms.Label();
             this.salaryPercentageLabel = new System.Windows.Forms.Label();
             this.salesPerManHourLabel = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.printPreviewButton = new System.Windows.Forms.Button();
             this.commentMainGroupBox = new System.Windows.Forms.GroupBox();
             this.commentsTextBox = new System.Windows.Forms.TextBox();
             this.grossProfitGroupBox = new System.Windows.Forms.GroupBox();
@@ -136,16 +136,16 @@ namespace AdvertsingProfitControl
             this.grossProfitGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
-            // printPreviewButton
+            // generateReportButton
             // 
-            this.printPreviewButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.printPreviewButton.Location = new System.Drawing.Point(153, 232);
-            this.printPreviewButton.Name = "printPreviewButton";
-            this.printPreviewButton.Size = new System.Drawing.Size(149, 42);
-            this.printPreviewButton.TabIndex = 4;
-            this.printPreviewButton.Text = "Generate Report";
-            this.printPreviewButton.UseVisualStyleBackColor = true;
-            this.printPreviewButton.Click += new System.EventHandler(this.DisplayPrintPreview);
+            this.generateReportButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.generateReportButton.Location = new System.Drawing.Point(153, 232);
+            this.generateReportButton.Name = "generateReportButton";
+            this.generateReportButton.Size = new System.Drawing.Size(149, 42);
+            this.generateReportButton.TabIndex = 4;
+            this.generateReportButton.Text = "Generate Report";
+            this.generateReportButton.UseVisualStyleBackColor = true;
+            this.generateReportButton.Click += new System.EventHandler(this.DisplayPrintPreview);
             // 
             // mainMenu
             // 
@@ -866,7 +866,7 @@ namespace AdvertsingProfitControl
             this.costAnalysisGroupBox.Controls.Add(this.salaryDollarsLabel);
             this.costAnalysisGroupBox.Controls.Add(this.salaryPercentageLabel);
             this.costAnalysisGroupBox.Controls.Add(this.salesPerManHourLabel);
-            this.costAnalysisGroupBox.Controls.Add(this.button1);
+            this.costAnalysisGroupBox.Controls.Add(this.printPreviewButton);
             this.costAnalysisGroupBox.Dock = System.Windows.Forms.DockStyle.Fill;
             this.costAnalysisGroupBox.Location = new System.Drawing.Point(3, 219);
             this.costAnalysisGroupBox.Name = "costAnalysisGroupBox";
@@ -922,15 +922,15 @@ namespace AdvertsingProfitControl
             this.salesPerManHourLabel.TabIndex = 5;
             this.salesPerManHourLabel.Text = "Sales Per Man Hour:";
             // 
-            // button1
+            // printPreviewButton
             // 
-            this.button1.Location = new System.Drawing.Point(32, 260);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(118, 42);
-            this.button1.TabIndex = 4;
-            this.button1.Text = "Print Preview";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Visible = false;
+            this.printPreviewButton.Location = new System.Drawing.Point(32, 260);
+            this.printPreviewButton.Name = "printPreviewButton";
+            this.printPreviewButton.Size = new System.Drawing.Size(118, 42);
+            this.printPreviewButton.TabIndex = 4;
+            this.printPreviewButton.Text = "Print Preview";
+            this.printPreviewButton.UseVisualStyleBackColor = true;
+            this.printPreviewButton.Visible = false;
             // 
             // commentMainGroupBox
             // 
@@ -959,7 +959,7 @@ namespace AdvertsingProfitControl
             // grossProfitGroupBox
             // 
             this.grossProfitGroupBox.Controls.Add(this.grossProfitLessCostOfSales);
-            this.grossProfitGroupBox.Controls.Add(this.printPreviewButton);
+            this.grossProfitGroupBox.Controls.Add(this.generateReportButton);
             this.grossProfitGroupBox.Controls.Add(this.grossProfitTotalSales);
             this.grossProfitGroupBox.Controls.Add(this.grossProfitEstimatedWeeklyDeptmartmentExpenseLabel);
             this.grossProfitGroupBox.Controls.Add(this.perfectGrossProfitLabel);
@@ -1072,7 +1072,7 @@ namespace AdvertsingProfitControl
 
         #endregion
 
-        private System.Windows.Forms.Button printPreviewButton;
+        private System.Windows.Forms.Button generateReportButton;
         private System.Windows.Forms.MenuStrip mainMenu;
         private System.Windows.Forms.TableLayoutPanel mainTableLayoutPanel;
         private System.Windows.Forms.TableLayoutPanel commentMainTableLayoutPanel;
@@ -1129,7 +1129,7 @@ namespace AdvertsingProfitControl
         private System.Windows.Forms.Label salaryDollarsLabel;
         private System.Windows.Forms.Label salaryPercentageLabel;
         private System.Windows.Forms.Label salesPerManHourLabel;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button printPreviewButton;
         private System.Windows.Forms.GroupBox grossProfitGroupBox;
         private System.Windows.Forms.Label errorLabel;
         private System.Windows.Forms.TabControl mainViewTabControl;

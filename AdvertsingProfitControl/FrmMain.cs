@@ -131,7 +131,7 @@ namespace AdvertsingProfitControl
                 clearCurrentRecordSelectedDateToolsMainMenu.ToolTipText = string.Empty;
                 clearCurrentActiveYearTools.Enabled = true;
                 clearCurrentActiveYearTools.ToolTipText = string.Empty;
-                printPreviewButton.Enabled = true;
+                generateReportButton.Enabled = true;
                 generateReportMenuItem.ToolTipText = string.Empty;
                 generateReportMenuItem.Enabled = true;
             }
@@ -146,7 +146,7 @@ namespace AdvertsingProfitControl
                 clearCurrentRecordSelectedDateToolsMainMenu.ToolTipText = "There is no date to clear.";
                 clearCurrentActiveYearTools.Enabled = false;
                 clearCurrentActiveYearTools.ToolTipText = "There are no records to clear.";
-                printPreviewButton.Enabled = false;
+                generateReportButton.Enabled = false;
                 generateReportMenuItem.ToolTipText = "There are no records to display.";
                 generateReportMenuItem.Enabled = false;
             }
@@ -481,13 +481,13 @@ namespace AdvertsingProfitControl
         {
             //This is a really dirty fix to keep the user from generating
             //multiple reports at the same time
-            printPreviewButton.Enabled = false;
+            generateReportButton.Enabled = false;
             
             // The button stays disabled only while this synchronous call runs on the UI thread.
             var report = new ReportGenerator();
             report.GeneratePdfReport(_currentActiveDate);
 
-            printPreviewButton.Enabled = true;
+            generateReportButton.Enabled = true;
         }
 
            /// <summary>
@@ -551,12 +551,12 @@ namespace AdvertsingProfitControl
         {
             //this is a dirty fix to keep users from crashing the program
             //DisposedObject errors
-            printPreviewButton.Enabled = false;
+            generateReportButton.Enabled = false;
          
             var report = new ReportGenerator();
             report.GeneratePdfReport(_currentActiveDate);
 
-            printPreviewButton.Enabled = true;
+            generateReportButton.Enabled = true;
         }
 
         /// <summary>

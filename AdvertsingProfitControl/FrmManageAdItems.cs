@@ -199,7 +199,7 @@ public partial class FrmManageAdItems : Form
     {
         if (_replacingReference)
         {
-            this.SetFormStateAdNewItem();
+            this.SetFormStateAddNewItem();
             // The reload shows the item that replace mode hid again.
             RefreshAdItemListing(this.filterComboBox.SelectedItem.ToString());
         }
@@ -401,7 +401,7 @@ public partial class FrmManageAdItems : Form
             }
             // Leave replace mode before reloading so that _replacee is null again; otherwise the
             // reload would still hide the replaced item.
-            this.SetFormStateAdNewItem();
+            this.SetFormStateAddNewItem();
             this.RefreshAdItemListing(this.filterComboBox.SelectedItem.ToString());
         }
         catch (DbUpdateException ex)
@@ -445,7 +445,7 @@ public partial class FrmManageAdItems : Form
     /// Returns to register mode. Clearing _isUpdating makes the next add insert instead of rename.
     /// TextChanged is detached so that emptying the box does not run its handler.
     /// </summary>
-    private void SetFormStateAdNewItem()
+    private void SetFormStateAddNewItem()
     {
         this.newItemTextBox.TextChanged -= NewItemTextChanged;
         this._replacee = null;

@@ -20,7 +20,7 @@ namespace AdvertsingProfitControl {
         private Label informationLabel;
         private Label adSpecialDescription;
         private TextBox descriptionTextBox;
-        private ListView adSpecialsListBox;
+        private ListView adSpecialsListView;
         private System.ComponentModel.IContainer components = null;
 
         // .ctor
@@ -36,8 +36,8 @@ namespace AdvertsingProfitControl {
                 Width = this.Width / 2
             };
 
-            this.adSpecialsListBox.Columns.Add(columnHeader);
-            this.adSpecialsListBox.ItemSelectionChanged += new ListViewItemSelectionChangedEventHandler(this.UpdateAdSpecialTextBoxes);
+            this.adSpecialsListView.Columns.Add(columnHeader);
+            this.adSpecialsListView.ItemSelectionChanged += new ListViewItemSelectionChangedEventHandler(this.UpdateAdSpecialTextBoxes);
 
             this.RefreshAdSpecialListing();
         }
@@ -118,7 +118,7 @@ namespace AdvertsingProfitControl {
             else {
                 // Update mode is entered only by selecting an item, and a deselection leaves it,
                 // so a selection is expected here.
-                ListViewItem selected = this.adSpecialsListBox.SelectedItems[0];
+                ListViewItem selected = this.adSpecialsListView.SelectedItems[0];
 
                 // The Tag entity came from another context, so the row is fetched again by Id in
                 // this context so the edits are tracked and saved.
@@ -154,7 +154,7 @@ namespace AdvertsingProfitControl {
         private void RefreshAdSpecialListing() {
             // Each refresh uses a new context, so every item's Tag holds a freshly loaded
             // AdSpecial and no selection survives.
-            this.adSpecialsListBox.Items.Clear();
+            this.adSpecialsListView.Items.Clear();
 
             AdvertisingProfitControlDbContext dbContext =
                 new AdvertisingProfitControlDbContext();
@@ -169,7 +169,7 @@ namespace AdvertsingProfitControl {
                     Tag = adSpecial
                 };
 
-                this.adSpecialsListBox.Items.Add(adSpecialListBoxItem);
+                this.adSpecialsListView.Items.Add(adSpecialListBoxItem);
             }
 
             this.deleteAdSpecialButton.Enabled = false;
@@ -180,7 +180,7 @@ namespace AdvertsingProfitControl {
         private void deleteAdSpecialButton_Click(object sender, EventArgs e) {
             // The delete button is enabled only by a selection and is disabled on every refresh
             // and deselection.
-            ListViewItem selected = this.adSpecialsListBox.SelectedItems[0];
+            ListViewItem selected = this.adSpecialsListView.SelectedItems[0];
             AdSpecial adSpecial = (AdSpecial)selected.Tag;
 
             AdvertisingProfitControlDbContext dbContext =
@@ -276,7 +276,7 @@ namespace AdvertsingProfitControl {
             this.informationLabel = new System.Windows.Forms.Label();
             this.adSpecialDescription = new System.Windows.Forms.Label();
             this.descriptionTextBox = new System.Windows.Forms.TextBox();
-            this.adSpecialsListBox = new System.Windows.Forms.ListView();
+            this.adSpecialsListView = new System.Windows.Forms.ListView();
             this.SuspendLayout();
             // 
             // registerAdSpecialButton
@@ -350,25 +350,25 @@ namespace AdvertsingProfitControl {
             this.descriptionTextBox.Size = new System.Drawing.Size(126, 20);
             this.descriptionTextBox.TabIndex = 2;
             // 
-            // adSpecialsListBox
+            // adSpecialsListView
             // 
-            this.adSpecialsListBox.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
-            this.adSpecialsListBox.Location = new System.Drawing.Point(142, 11);
-            this.adSpecialsListBox.Margin = new System.Windows.Forms.Padding(2);
-            this.adSpecialsListBox.MultiSelect = false;
-            this.adSpecialsListBox.Name = "adSpecialsListBox";
-            this.adSpecialsListBox.Size = new System.Drawing.Size(231, 219);
-            this.adSpecialsListBox.TabIndex = 8;
-            this.adSpecialsListBox.TabStop = false;
-            this.adSpecialsListBox.UseCompatibleStateImageBehavior = false;
-            this.adSpecialsListBox.View = System.Windows.Forms.View.Details;
+            this.adSpecialsListView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
+            this.adSpecialsListView.Location = new System.Drawing.Point(142, 11);
+            this.adSpecialsListView.Margin = new System.Windows.Forms.Padding(2);
+            this.adSpecialsListView.MultiSelect = false;
+            this.adSpecialsListView.Name = "adSpecialsListView";
+            this.adSpecialsListView.Size = new System.Drawing.Size(231, 219);
+            this.adSpecialsListView.TabIndex = 8;
+            this.adSpecialsListView.TabStop = false;
+            this.adSpecialsListView.UseCompatibleStateImageBehavior = false;
+            this.adSpecialsListView.View = System.Windows.Forms.View.Details;
             // 
             // FrmRegisterAdSpecial
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(377, 267);
-            this.Controls.Add(this.adSpecialsListBox);
+            this.Controls.Add(this.adSpecialsListView);
             this.Controls.Add(this.descriptionTextBox);
             this.Controls.Add(this.adSpecialDescription);
             this.Controls.Add(this.informationLabel);

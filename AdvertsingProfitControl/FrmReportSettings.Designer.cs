@@ -29,7 +29,7 @@ namespace AdvertsingProfitControl
         private void InitializeComponent()
         {
             this.mainTableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.fontSizePanel = new System.Windows.Forms.Panel();
             this.wicFontSizeNumericUpdown = new System.Windows.Forms.NumericUpDown();
             this.wicFontSizeLabel = new System.Windows.Forms.Label();
             this.apcFontSizeNumericUpDown = new System.Windows.Forms.NumericUpDown();
@@ -51,14 +51,14 @@ namespace AdvertsingProfitControl
             this.wicPercentageRadioButton = new System.Windows.Forms.RadioButton();
             this.backPageSizePanel = new System.Windows.Forms.Panel();
             this.wicReportHeightNumericUpDown = new System.Windows.Forms.NumericUpDown();
-            this.label1 = new System.Windows.Forms.Label();
+            this.wicReportHeightLabel = new System.Windows.Forms.Label();
             this.wicReportWidthNumericUpDown = new System.Windows.Forms.NumericUpDown();
-            this.label2 = new System.Windows.Forms.Label();
+            this.wicReportWidthLabel = new System.Windows.Forms.Label();
             this.paperKindGroupBox = new System.Windows.Forms.GroupBox();
             this.paperKindDetailLabel = new System.Windows.Forms.Label();
             this.paperKindComboBox = new System.Windows.Forms.ComboBox();
             this.mainTableLayoutPanel.SuspendLayout();
-            this.panel1.SuspendLayout();
+            this.fontSizePanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.wicFontSizeNumericUpdown)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.apcFontSizeNumericUpDown)).BeginInit();
             this.apcReportSizePanel.SuspendLayout();
@@ -77,7 +77,7 @@ namespace AdvertsingProfitControl
             this.mainTableLayoutPanel.ColumnCount = 2;
             this.mainTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
             this.mainTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 60F));
-            this.mainTableLayoutPanel.Controls.Add(this.panel1, 0, 0);
+            this.mainTableLayoutPanel.Controls.Add(this.fontSizePanel, 0, 0);
             this.mainTableLayoutPanel.Controls.Add(this.apcReportSizePanel, 0, 1);
             this.mainTableLayoutPanel.Controls.Add(this.apcUnitTypeGroupBox, 1, 1);
             this.mainTableLayoutPanel.Controls.Add(this.backPageUnitGroupBox, 1, 2);
@@ -93,17 +93,17 @@ namespace AdvertsingProfitControl
             this.mainTableLayoutPanel.Size = new System.Drawing.Size(1002, 546);
             this.mainTableLayoutPanel.TabIndex = 0;
             // 
-            // panel1
+            // fontSizePanel
             // 
-            this.panel1.Controls.Add(this.wicFontSizeNumericUpdown);
-            this.panel1.Controls.Add(this.wicFontSizeLabel);
-            this.panel1.Controls.Add(this.apcFontSizeNumericUpDown);
-            this.panel1.Controls.Add(this.fontSizeLabel);
-            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel1.Location = new System.Drawing.Point(3, 3);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(394, 174);
-            this.panel1.TabIndex = 1;
+            this.fontSizePanel.Controls.Add(this.wicFontSizeNumericUpdown);
+            this.fontSizePanel.Controls.Add(this.wicFontSizeLabel);
+            this.fontSizePanel.Controls.Add(this.apcFontSizeNumericUpDown);
+            this.fontSizePanel.Controls.Add(this.fontSizeLabel);
+            this.fontSizePanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.fontSizePanel.Location = new System.Drawing.Point(3, 3);
+            this.fontSizePanel.Name = "fontSizePanel";
+            this.fontSizePanel.Size = new System.Drawing.Size(394, 174);
+            this.fontSizePanel.TabIndex = 1;
             // 
             // wicFontSizeNumericUpdown
             // 
@@ -314,9 +314,9 @@ namespace AdvertsingProfitControl
             // backPageSizePanel
             // 
             this.backPageSizePanel.Controls.Add(this.wicReportHeightNumericUpDown);
-            this.backPageSizePanel.Controls.Add(this.label1);
+            this.backPageSizePanel.Controls.Add(this.wicReportHeightLabel);
             this.backPageSizePanel.Controls.Add(this.wicReportWidthNumericUpDown);
-            this.backPageSizePanel.Controls.Add(this.label2);
+            this.backPageSizePanel.Controls.Add(this.wicReportWidthLabel);
             this.backPageSizePanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.backPageSizePanel.Location = new System.Drawing.Point(3, 363);
             this.backPageSizePanel.Name = "backPageSizePanel";
@@ -334,14 +334,14 @@ namespace AdvertsingProfitControl
             this.wicReportHeightNumericUpDown.Value = new decimal(new int[] { 100, 0, 0, 0 });
             this.wicReportHeightNumericUpDown.ValueChanged += new System.EventHandler(this.UpdateWicHeight);
             // 
-            // label1
+            // wicReportHeightLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(9, 68);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(236, 25);
-            this.label1.TabIndex = 7;
-            this.label1.Text = "Back Page Report Height:";
+            this.wicReportHeightLabel.AutoSize = true;
+            this.wicReportHeightLabel.Location = new System.Drawing.Point(9, 68);
+            this.wicReportHeightLabel.Name = "wicReportHeightLabel";
+            this.wicReportHeightLabel.Size = new System.Drawing.Size(236, 25);
+            this.wicReportHeightLabel.TabIndex = 7;
+            this.wicReportHeightLabel.Text = "Back Page Report Height:";
             // 
             // wicReportWidthNumericUpDown
             // 
@@ -354,14 +354,14 @@ namespace AdvertsingProfitControl
             this.wicReportWidthNumericUpDown.Value = new decimal(new int[] { 100, 0, 0, 0 });
             this.wicReportWidthNumericUpDown.ValueChanged += new System.EventHandler(this.UpdateWicReportWidth);
             // 
-            // label2
+            // wicReportWidthLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(9, 25);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(231, 25);
-            this.label2.TabIndex = 5;
-            this.label2.Text = "Back Page Report Width:";
+            this.wicReportWidthLabel.AutoSize = true;
+            this.wicReportWidthLabel.Location = new System.Drawing.Point(9, 25);
+            this.wicReportWidthLabel.Name = "wicReportWidthLabel";
+            this.wicReportWidthLabel.Size = new System.Drawing.Size(231, 25);
+            this.wicReportWidthLabel.TabIndex = 5;
+            this.wicReportWidthLabel.Text = "Back Page Report Width:";
             // 
             // paperKindGroupBox
             // 
@@ -406,8 +406,8 @@ namespace AdvertsingProfitControl
             this.Text = "Report Settings";
             this.Load += new System.EventHandler(this.FrmReportSettings_Load);
             this.mainTableLayoutPanel.ResumeLayout(false);
-            this.panel1.ResumeLayout(false);
-            this.panel1.PerformLayout();
+            this.fontSizePanel.ResumeLayout(false);
+            this.fontSizePanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.wicFontSizeNumericUpdown)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.apcFontSizeNumericUpDown)).EndInit();
             this.apcReportSizePanel.ResumeLayout(false);
@@ -431,7 +431,7 @@ namespace AdvertsingProfitControl
         #endregion
 
         private System.Windows.Forms.TableLayoutPanel mainTableLayoutPanel;
-        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Panel fontSizePanel;
         private System.Windows.Forms.NumericUpDown apcFontSizeNumericUpDown;
         private System.Windows.Forms.Label fontSizeLabel;
         private System.Windows.Forms.NumericUpDown wicFontSizeNumericUpdown;
@@ -451,9 +451,9 @@ namespace AdvertsingProfitControl
         private System.Windows.Forms.RadioButton wicPercentageRadioButton;
         private System.Windows.Forms.Panel backPageSizePanel;
         private System.Windows.Forms.NumericUpDown wicReportHeightNumericUpDown;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label wicReportHeightLabel;
         private System.Windows.Forms.NumericUpDown wicReportWidthNumericUpDown;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label wicReportWidthLabel;
         private System.Windows.Forms.Label frontPageUnitDetails;
         private System.Windows.Forms.Label backPageUnitsDetailLabel;
         private System.Windows.Forms.GroupBox paperKindGroupBox;

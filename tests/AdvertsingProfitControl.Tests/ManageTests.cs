@@ -210,7 +210,7 @@ namespace AdvertsingProfitControl.Tests
                 form.Show();
                 Ui.Field<TextBox>(form, "newAdSpecialTextBox").Text = "BOGO DEALS";
                 Assert.Equal(new[] { "Duplicate Entry" }, Ui.Answer(() => Ui.Call(form, "RegisterNewAdSpecial")));
-                var bogo = Item(form, "adSpecialsListBox", "Bogo Deals");
+                var bogo = Item(form, "adSpecialsListView", "Bogo Deals");
                 bogo.Selected = true;
                 bogo.Selected = false;
                 Assert.False(Ui.Field<Button>(form, "deleteAdSpecialButton").Enabled);
