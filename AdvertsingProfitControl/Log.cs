@@ -1,9 +1,5 @@
 using System;
-using System.Data.Sql;
-using System.Data.SqlClient;
-using AdvertisingProfitControlData;
 using AdvertisingProfitControlData.Model;
-using System.Xml.Serialization;
 
 namespace AdvertsingProfitControl
 {

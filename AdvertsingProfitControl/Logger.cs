@@ -1,18 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
-using AdvertisingProfitControlData;
 using AdvertisingProfitControlData.Model;
 using System.IO;
-using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 
 namespace AdvertsingProfitControl
 {
     /// <summary>
-    /// class for loggining
+    /// class for logging
     /// </summary>
     class Logger
     {
@@ -28,7 +25,7 @@ namespace AdvertsingProfitControl
         /// <param name="source">message source</param>
         /// <param name="message">message</param>
         /// <param name="level">message level</param>
-        /// <returns>writed message</returns>
+        /// <returns>written message</returns>
         public static Log WriteLog(DateTime date, string source, string message, Level level)
         {
             Log log = new Log() {Date = date, Level = level, Message = message, Source = source};
@@ -56,12 +53,10 @@ namespace AdvertsingProfitControl
         /// method for serializing message
         /// </summary>
         /// <param name="log">message</param>
-        /// <returns>serialized meesage</returns>
+        /// <returns>serialized message</returns>
         private static string SerializeLog(Log log)
         {
-            System.Xml.Serialization.XmlSerializer xmlSerializer =
-                 new System.Xml.Serialization.XmlSerializer(typeof(Log));
-            String XmlizedString = null;
+            String serializedLog = null;
             using (StringWriter textWriter = new StringWriter())
             {
                 using (
@@ -78,14 +73,14 @@ namespace AdvertsingProfitControl
                     // Closing the XML writer ends the open Log element and flushes it; reading the
                     // text before this would give an incomplete fragment.
                     xmlWriter.Close();
-                    XmlizedString = textWriter.ToString();
+                    serializedLog = textWriter.ToString();
                 }
             }
-            return XmlizedString;
+            return serializedLog;
         }
 
         /// <summary>
-        /// method for reading messsages from log file
+        /// method for reading messages from log file
         /// </summary>
         /// <param name="logFilePath">log file path</param>
         /// <returns>old messages</returns>

@@ -82,8 +82,6 @@ namespace AdvertsingProfitControl
                 // Only IOException is caught here; other exceptions reach the caller.
                 Logger.WriteLog(DateTime.Now, "Generate Full Report", ioEx.Message, Level.Error);
             }
-            finally
-            { }
         }
     }
 }
